@@ -9,21 +9,6 @@ using Agilent.TorvaRex.UiControls;
 namespace Agilent.TorvaRex.Application
 {
 	/// <summary>
-	/// Symbolically represnets the states of the hardware edge detection mask for a channel
-	/// </summary>
-	public enum EdgeDetectionPolarity
-	{
-		/// <summary>
-		/// Indicates the postive hardware edge detection mask for a channel
-		/// </summary>
-		Positive,
-		/// <summary>
-		/// Indicates the negative hardware edge detection mask for a channel
-		/// </summary>
-		Negative
-	}
-	
-	/// <summary>
 	/// Provides methods for accessing the functionality of the DIO application
 	/// </summary>
 	public class Instrument : IInstrument, IDisposable
