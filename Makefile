@@ -5,21 +5,13 @@ REFS = -r:System.Windows.Forms.dll -r:System.Drawing.dll -r:System.Configuration
 	-r:System.Data.dll -r:System.Runtime.Serialization.Formatters.Soap.dll
 NUNIT = /usr/lib/cli/nunit.framework-2.6.3/nunit.framework.dll
 
-# The src/ files in the build so far: the instrument core, the controls and the tabs.
-SOURCES = src/W2121A_Demo/Application/IInstrument.cs src/W2121A_Demo/Application/WatchdogState.cs \
-	src/W2121A_Demo/Win32/Win32.cs src/U2121Diagnostics/EdgeDetectionState.cs \
-	src/ZennoLor/DIOApplication.cs src/TorvaRex_DIO_Profile_Example/bin/torvarex.cs \
-	src/TorvaRexControls/Application/Instrument.cs src/TorvaRexControls/Application/InstrumentManager.cs \
-	$(wildcard src/TorvaRexControls/UiControls/*.cs) src/Utils/Utility.cs src/Utils/Inputs.cs \
-	src/Agilent.TorvaRex/ZennoLor/Outputs.cs src/EdgeDetection.cs src/WatchDog/Watchdog.cs \
-	src/U2001A/Powerup/Powerup.cs src/Modules/Diag_VisaSpecific/Miscellaneous.cs \
-	src/U2121Diagnostics/EdgeDetectionEventLog.cs
+SOURCES = $(shell find src -name '*.cs')
 # Each .resx and the class whose resources it holds.
-RESX = src/StringTable.resx $(patsubst %.cs,%.resx,$(filter src/Utils/Inputs.cs src/Agilent% src/Edge% src/WatchDog% src/U2001A% src/Modules% src/U2121Diagnostics/EdgeDetectionEventLog.cs,$(SOURCES)))
+RESX = $(shell find src -name '*.resx')
 RESOURCES = $(patsubst src/%.resx,$(BIN)/res/%.resources,$(RESX))
 resname = Agilent.TorvaRex.Application.$(if $(filter AgInstSelect,$(1)),SelectInstrument,$(1)).resources
-PROGRAM = $(BIN)/DIODiagnostics.dll
-TARGET = -target:library
+PROGRAM = $(BIN)/DIODiagnostics.exe
+TARGET = -target:winexe
 
 all: $(PROGRAM) $(BIN)/instruments.txt $(BIN)/libwin32stub.so $(BIN)/DIODiagnostics.exe.config
 
