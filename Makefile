@@ -37,8 +37,9 @@ $(BIN)/instruments.txt: stubs/instruments.txt
 $(BIN)/DIODiagnostics.exe.config: stubs/DIODiagnostics.exe.config
 	cp $< $@
 
-$(BIN)/Tests.dll: $(wildcard tests/*.cs) all
-	$(MCS) -target:library -out:$@ $(REFS) -r:$(BIN)/Stubs.dll -r:$(PROGRAM) -r:$(NUNIT) $(wildcard tests/*.cs)
+TESTS = $(wildcard tests/*.cs)
+$(BIN)/Tests.dll: $(TESTS) all
+	$(MCS) -target:library -out:$@ $(REFS) -r:$(BIN)/Stubs.dll -r:$(PROGRAM) -r:$(NUNIT) $(TESTS)
 
 test: $(BIN)/Tests.dll
 	cd $(BIN) && xvfb-run -a nunit-console -nologo -noshadow Tests.dll; status=$$?; \
