@@ -101,7 +101,7 @@ namespace Agilent.TorvaRex.Tests
 		public static void ClickBit(Control display, int port, int bit)
 		{
 			Control[] bits = Get<Control[]>(display, "m_bits");
-			Call(bits[port * 8 + bit], "OnClick", EventArgs.Empty);
+			Call(bits[port * 8 + bit], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 			Pump(20);
 		}
 

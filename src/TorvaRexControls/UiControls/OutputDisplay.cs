@@ -135,7 +135,7 @@ namespace Agilent.TorvaRex.UiControls
 					if (!m_readOnly)
 					{
 						indicator.Cursor = Cursors.Hand;
-						indicator.Click += new EventHandler(OnBitClick);
+						indicator.MouseDown += new MouseEventHandler(OnBitClick);
 					}
 					m_bits[port * 8 + bit] = indicator;
 					Controls.Add(indicator);
