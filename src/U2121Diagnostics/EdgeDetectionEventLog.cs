@@ -256,9 +256,9 @@ namespace Agilent.TorvaRex.Application
             int arrayIndex = 0;
             string outputText = "";
             bool newEvent = false;
+            int index = 0;
             foreach (int inputStatus in inputStates)
             {
-                int index = 0;
                 for (int channel = 0; channel < 8; channel++)
                 {
                     if ((inputStatus & (1 << channel)) != 0)
