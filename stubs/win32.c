@@ -152,7 +152,7 @@ int FlashWindowEx(void *flashInfo)
 /* Calls System.Windows.Forms.XplatUI.<name> (static, returning IntPtr) with args; 0 on failure. */
 static intptr_t xplatui(const char *name, int argc, void **args)
 {
-	void *(*root_domain)(void) = dlsym(RTLD_DEFAULT, "mono_get_root_domain");
+	void *(*domain_get)(void) = dlsym(RTLD_DEFAULT, "mono_domain_get");
 	void *(*thread_attach)(void *) = dlsym(RTLD_DEFAULT, "mono_thread_attach");
 	void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
 	void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
@@ -160,11 +160,11 @@ static intptr_t xplatui(const char *name, int argc, void **args)
 	void *(*runtime_invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
 	void *(*object_unbox)(void *) = dlsym(RTLD_DEFAULT, "mono_object_unbox");
 	void *image, *klass, *method, *result, *exception = NULL;
-	if (!root_domain || !thread_attach || !image_loaded || !class_from_name || !method_from_name || !runtime_invoke || !object_unbox)
+	if (!domain_get || !thread_attach || !image_loaded || !class_from_name || !method_from_name || !runtime_invoke || !object_unbox)
 	{
 		return 0;
 	}
-	thread_attach(root_domain());
+	thread_attach(domain_get());
 	image = image_loaded("System.Windows.Forms");
 	klass = image ? class_from_name(image, "System.Windows.Forms", "XplatUI") : NULL;
 	method = klass ? method_from_name(klass, name, argc) : NULL;

@@ -137,7 +137,7 @@ namespace Agilent.TorvaRex.Tests
 		/// <summary>
 		/// Runs the action; the file dialog it opens is answered with the file name.
 		/// </summary>
-		public static void FileDialog(Action action, string fileName, Action<Form> then = null)
+		public static void FileDialog(Action action, string fileName)
 		{
 			Answer(action, delegate(Form dialog)
 			{
@@ -153,14 +153,7 @@ namespace Agilent.TorvaRex.Tests
 					string text = control is Button ? control.Text.Replace("&", "") : "";
 					if (text == "Save" || text == "Open")
 					{
-						if (then != null)
-						{
-							Answer(() => ((Button)control).PerformClick(), then);
-						}
-						else
-						{
-							((Button)control).PerformClick();
-						}
+						((Button)control).PerformClick();
 						return;
 					}
 				}

@@ -1709,7 +1709,7 @@ namespace Agilent.TorvaRex.Application
 				{
 					editState |= EditState.CutEnabled;
 				}
-				if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+				if (Clipboard.ContainsData(DataFormats.Text))
 				{
 					editState |= EditState.PasteEnabled;
 				}
@@ -1730,7 +1730,7 @@ namespace Agilent.TorvaRex.Application
 				{
 					editState |= EditState.CutEnabled;
 				}
-				if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+				if (Clipboard.ContainsData(DataFormats.Text))
 				{
 					editState |= EditState.PasteEnabled;
 				}
@@ -1926,7 +1926,8 @@ namespace Agilent.TorvaRex.Application
 			System.Diagnostics.Process p = new System.Diagnostics.Process();
       
 			p.StartInfo.UseShellExecute = true;
-			p.StartInfo.FileName = m_resourceManager.GetString("DIODiagnostics.m_checkFirmwareUpdateMenuItem_Click.Text.1");
+			p.StartInfo.FileName = "xdg-open";	// Mono 6.8 no longer hands a URL to xdg-open itself (mono/mono#19836)
+			p.StartInfo.Arguments = m_resourceManager.GetString("DIODiagnostics.m_checkFirmwareUpdateMenuItem_Click.Text.1");
       
 			p.Start();
 		}
