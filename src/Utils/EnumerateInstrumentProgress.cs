@@ -212,7 +212,7 @@ namespace Agilent.TorvaRex.Application
 			// poll the instruments
 			this.m_resourceNames = this.m_instrumentManager.GetInstrumentResourceNames(); 
 
-			this.Invoke(new MethodInvoker(this.UpdateProgressBar));
+			this.BeginInvoke(new MethodInvoker(this.UpdateProgressBar));
 		}
 
 		private void UpdateProgressBar()
