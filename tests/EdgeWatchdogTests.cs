@@ -41,17 +41,6 @@ namespace Agilent.TorvaRex.Tests
 		}
 
 		/// <summary>
-		/// Brings the tab forward, as the user does before clicking its controls.
-		/// </summary>
-		private static T Tab<T>(Control window) where T : Control
-		{
-			T tab = Gui.Find<T>(window);
-			((TabControl)tab.Parent.Parent).SelectedTab = (TabPage)tab.Parent;
-			Gui.Pump(20);
-			return tab;
-		}
-
-		/// <summary>
 		/// Clicks a check box held in a private field: it toggles, then raises Click.
 		/// </summary>
 		private static CheckBox Check(Control owner, string name)
@@ -62,22 +51,11 @@ namespace Agilent.TorvaRex.Tests
 			return box;
 		}
 
-		/// <summary>
-		/// Clicks a toggle button of the window's toolbar.
-		/// </summary>
-		private static ToolBarButton Press(DIODiagnostics window, string name)
-		{
-			ToolBarButton button = Gui.Get<ToolBarButton>(window, name);
-			Gui.Call(button.Parent, "OnButtonClick", new ToolBarButtonClickEventArgs(button));
-			Gui.Pump(20);
-			return button;
-		}
-
 		[Test]
 		public void EdgeDetectionTabAppliesUndoesEnablesAndShowsTheLog()
 		{
 			IInstrument instrument = Open("USB0::0x0957::0x0918::MY63000071::0::INSTR").Instrument;
-			EdgeDetection tab = Tab<EdgeDetection>(m_window);
+			EdgeDetection tab = Gui.Forward(Gui.Find<EdgeDetection>(m_window));
 			OutputDisplay display = Gui.Find<OutputDisplay>(tab);
 			Gui.ClickBit(display, 1, 3);
 			Assert.AreEqual(0, instrument.GetEdgeDetectionState("2", EdgeDetectionPolarity.Positive), "nothing is written before Apply");
@@ -93,7 +71,7 @@ namespace Agilent.TorvaRex.Tests
 			Assert.IsTrue(instrument.EdgeDetectionEnabled);
 			Assert.AreEqual("Edge detection: enabled", status.Text);
 			Assert.IsTrue(Gui.Get<ToolBarButton>(m_window, "m_edgeDetectionToolBarButton").Pushed);
-			Press(m_window, "m_edgeDetectionToolBarButton");
+			Gui.Press(m_window, "m_edgeDetectionToolBarButton");
 			Assert.IsFalse(instrument.EdgeDetectionEnabled);
 			Assert.IsFalse(enable.Checked);
 			Assert.AreEqual("Edge detection: disabled", status.Text);
@@ -139,7 +117,7 @@ namespace Agilent.TorvaRex.Tests
 		public void WatchdogLeftAloneSetsTheOutputsToItsStatesAndTurnsOff()
 		{
 			IInstrument instrument = Open("USB0::0x0957::0x0918::MY63000091::0::INSTR").Instrument;
-			Watchdog tab = Tab<Watchdog>(m_window);
+			Watchdog tab = Gui.Forward(Gui.Find<Watchdog>(m_window));
 			OutputDisplay display = Gui.Find<OutputDisplay>(tab);
 			Gui.ClickBit(display, 0, 1);
 			Gui.Click(tab, "m_undoChangesButton");
@@ -174,7 +152,7 @@ namespace Agilent.TorvaRex.Tests
 		public void EdgePolaritySelectsTheMaskThatTheDisplayShowsAndApplyWrites()
 		{
 			IInstrument instrument = Open("USB0::0x0957::0x0A18::MY63000072::0::INSTR").Instrument;
-			EdgeDetection tab = Tab<EdgeDetection>(m_window);
+			EdgeDetection tab = Gui.Forward(Gui.Find<EdgeDetection>(m_window));
 			OutputDisplay display = Gui.Find<OutputDisplay>(tab);
 			ComboBox polarity = Gui.Get<ComboBox>(tab, "m_polarityComboBox");
 			Gui.ClickBit(display, 0, 0);
@@ -197,7 +175,7 @@ namespace Agilent.TorvaRex.Tests
 		public void WatchdogTimeoutOutOfRangeOrNotANumberIsCorrected()
 		{
 			IInstrument instrument = Open("USB1::0x0957::0x0B18::MY63000092::0::INSTR").Instrument;
-			TextBox timeout = Gui.Get<TextBox>(Tab<Watchdog>(m_window), "m_timeoutTextBox");
+			TextBox timeout = Gui.Get<TextBox>(Gui.Forward(Gui.Find<Watchdog>(m_window)), "m_timeoutTextBox");
 			string[] cases = {"2.6", "3", "0", "3", "301", "3", "abc", "3", "300", "300", "", "300", "1", "1"};
 			for (int i = 0; i < cases.Length; i += 2)
 			{

@@ -139,25 +139,57 @@ namespace Agilent.TorvaRex.Tests
 		/// </summary>
 		public static void FileDialog(Action action, string fileName)
 		{
-			Answer(action, delegate(Form dialog)
+			Answer(action, dialog => FileName(dialog, fileName).PerformClick());
+		}
+
+		/// <summary>
+		/// Types the file name into a file dialog and returns its Save or Open button.
+		/// </summary>
+		public static Button FileName(Form dialog, string fileName)
+		{
+			foreach (Control control in All(dialog))
 			{
-				foreach (Control control in All(dialog))
+				if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
 				{
-					if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
-					{
-						control.Text = fileName;
-					}
+					control.Text = fileName;
 				}
-				foreach (Control control in All(dialog))
+			}
+			return ButtonOf(dialog, "Save") ?? ButtonOf(dialog, "Open");
+		}
+
+		/// <summary>
+		/// The button with that caption (its & left out) in the form, or null.
+		/// </summary>
+		public static Button ButtonOf(Control parent, string caption)
+		{
+			foreach (Control control in All(parent))
+			{
+				if (control is Button && control.Text.Replace("&", "") == caption)
 				{
-					string text = control is Button ? control.Text.Replace("&", "") : "";
-					if (text == "Save" || text == "Open")
-					{
-						((Button)control).PerformClick();
-						return;
-					}
+					return (Button)control;
 				}
-			});
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Brings the tab's page forward, as the user does before clicking its controls.
+		/// </summary>
+		public static T Forward<T>(T tab) where T : Control
+		{
+			((TabControl)tab.Parent.Parent).SelectedTab = (TabPage)tab.Parent;
+			Pump(20);
+			return tab;
+		}
+
+		/// <summary>
+		/// Clicks a toolbar button held in a private field of the window.
+		/// </summary>
+		public static void Press(Control window, string name)
+		{
+			ToolBarButton button = Get<ToolBarButton>(window, name);
+			Call(button.Parent, "OnButtonClick", new ToolBarButtonClickEventArgs(button));
+			Pump(50);
 		}
 
 		/// <summary>

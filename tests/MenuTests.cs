@@ -94,7 +94,7 @@ namespace Agilent.TorvaRex.Tests
 		{
 			// Select Instrument as Main makes it (its splash answered): the state Connect instrument works from.
 			Gui.Answer(() => m_selectInstrument = (SelectInstrument)Activator.CreateInstance(typeof(SelectInstrument), true), splash => splash.Close());
-			Press("m_disconnectInstrumentToolBarButton");
+			Gui.Press(m_window, "m_disconnectInstrumentToolBarButton");
 			Assert.IsNull(m_window.Instrument);
 			Assert.IsFalse(m_instrument.IsConnected);
 			Label connectedTo = Gui.Get<Label>(m_window, "m_connectedToLabel");
@@ -132,7 +132,7 @@ namespace Agilent.TorvaRex.Tests
 		[Test]
 		public void EditCutsCopiesAndPastesInTheFocusedTimeoutBox()
 		{
-			TextBox box = Gui.Get<TextBox>(Tab<Watchdog>(), "m_timeoutTextBox");
+			TextBox box = Gui.Get<TextBox>(Gui.Forward(Gui.Find<Watchdog>(m_window)), "m_timeoutTextBox");
 			box.Focus();
 			MenuItem edit = Gui.Get<MenuItem>(m_window, "m_editMenuItem"), cut = Gui.Get<MenuItem>(m_window, "m_cutMenuItem");
 			MenuItem copy = Gui.Get<MenuItem>(m_window, "m_copyMenuItem"), paste = Gui.Get<MenuItem>(m_window, "m_pasteMenuItem");
@@ -174,8 +174,8 @@ namespace Agilent.TorvaRex.Tests
 				});
 				StringAssert.EndsWith("version " + typeof(DIODiagnostics).Assembly.GetName().Version, version);
 				Gui.Click(m_window, "m_helpTopicsMenuItem");
-				Press("m_helpToolBarButton");
-				TextBox box = Gui.Get<TextBox>(Tab<Watchdog>(), "m_timeoutTextBox");
+				Gui.Press(m_window, "m_helpToolBarButton");
+				TextBox box = Gui.Get<TextBox>(Gui.Forward(Gui.Find<Watchdog>(m_window)), "m_timeoutTextBox");
 				box.Focus();
 				Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.F1, IntPtr.Zero);
 				box.PreProcessMessage(ref key);
@@ -219,19 +219,8 @@ namespace Agilent.TorvaRex.Tests
 			string text = null;
 			Gui.Answer(() => Gui.Click(m_window, "m_openConfigurationMenuItem"), delegate(Form dialog)
 			{
-				Button open = null, cancel = null;
-				foreach (Control control in Gui.All(dialog))
-				{
-					if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
-					{
-						control.Text = file;
-					}
-					string caption = control is Button ? control.Text.Replace("&", "") : "";
-					open = caption == "Open" ? (Button)control : open;
-					cancel = caption == "Cancel" ? (Button)control : cancel;
-				}
-				text = Gui.MessageOf(() => open.PerformClick());
-				cancel.PerformClick();
+				text = Gui.MessageOf(() => Gui.FileName(dialog, file).PerformClick());
+				Gui.ButtonOf(dialog, "Cancel").PerformClick();
 			});
 			return text;
 		}
@@ -242,26 +231,6 @@ namespace Agilent.TorvaRex.Tests
 		private int Shown<T>(int port) where T : Control
 		{
 			return Gui.Get<OutputDisplay>(Gui.Find<T>(m_window), "m_outputDisplay")[port];
-		}
-
-		/// <summary>
-		/// The control of that type in the window, brought forward on its tab.
-		/// </summary>
-		private T Tab<T>() where T : Control
-		{
-			T tab = Gui.Find<T>(m_window);
-			((TabControl)tab.Parent.Parent).SelectedTab = (TabPage)tab.Parent;
-			Gui.Pump(20);
-			return tab;
-		}
-
-		/// <summary>
-		/// Raises the toolbar's click of the button held in a private field of the window.
-		/// </summary>
-		private void Press(string button)
-		{
-			Gui.Call(Gui.Get<ToolBar>(m_window, "m_mainToolBar"), "OnButtonClick", new ToolBarButtonClickEventArgs(Gui.Get<ToolBarButton>(m_window, button)));
-			Gui.Pump(50);
 		}
 	}
 }

@@ -48,15 +48,6 @@ namespace Agilent.TorvaRex.Tests
 			return (DIODiagnostics[])m_windows.ToArray(typeof(DIODiagnostics));
 		}
 
-		/// <summary>
-		/// Brings the tab forward, as the user does before clicking its buttons.
-		/// </summary>
-		private static void Select(Control tab)
-		{
-			((TabControl)tab.Parent.Parent).SelectedTab = (TabPage)tab.Parent;
-			Gui.Pump(20);
-		}
-
 		[Test]
 		public void TheWindowShowsTheInstrumentAndTheTabsOfItsModel()
 		{
@@ -96,8 +87,7 @@ namespace Agilent.TorvaRex.Tests
 		{
 			DIODiagnostics window = Open("USB0::0x0957::0x0918::MY62000601::0::INSTR")[0];
 			IInstrument instrument = window.Instrument;
-			Outputs outputs = Gui.Find<Outputs>(window);
-			Select(outputs);
+			Outputs outputs = Gui.Forward(Gui.Find<Outputs>(window));
 			OutputDisplay display = Gui.Find<OutputDisplay>(outputs);
 			Gui.ClickBit(display, 0, 7);
 			Assert.AreEqual(0x00, instrument.QueryOutput("1"), "nothing is written before Apply");
@@ -116,8 +106,7 @@ namespace Agilent.TorvaRex.Tests
 		public void ApplyOnPowerupWritesThePowerupStates()
 		{
 			DIODiagnostics window = Open("USB1::0x0957::0x0B18::MY62001001::0::INSTR")[0];
-			Powerup powerup = Gui.Find<Powerup>(window);
-			Select(powerup);
+			Powerup powerup = Gui.Forward(Gui.Find<Powerup>(window));
 			Gui.ClickBit(Gui.Find<OutputDisplay>(powerup), 7, 1);
 			Assert.AreEqual(0x00, window.Instrument.GetPowerupState("8"), "nothing is written before Apply");
 			Gui.Click(powerup, "m_applyButton");
@@ -143,7 +132,7 @@ namespace Agilent.TorvaRex.Tests
 			DIODiagnostics window = Open("USB0::0x0957::0x0918::MY62007001::0::INSTR")[0];
 			foreach (Control tab in new Control[] {Gui.Find<Outputs>(window), Gui.Find<Powerup>(window)})
 			{
-				Select(tab);
+				Gui.Forward(tab);
 				OutputDisplay display = Gui.Find<OutputDisplay>(tab);
 				Button apply = Gui.Get<Button>(tab, "m_applyButton"), undo = Gui.Get<Button>(tab, "m_undoChangesButton");
 				Assert.IsFalse(apply.Enabled || undo.Enabled, tab.Name);
