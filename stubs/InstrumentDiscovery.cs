@@ -17,7 +17,6 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 	public class ManagedWrapper
 	{
 		private static readonly object m_lock = new object();
-		private static System.Threading.Timer m_watcher = null;
 		private static int m_users = 0;
 		private static string m_attached = null;
 
@@ -31,7 +30,7 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 				if (m_users++ == 0)
 				{
 					m_attached = Attached();
-					m_watcher = new System.Threading.Timer(Watch, null, 250, 250);
+					Bench.Changed += Watch;
 				}
 			}
 		}
@@ -45,8 +44,7 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 			{
 				if (m_users > 0 && --m_users == 0)
 				{
-					m_watcher.Dispose();
-					m_watcher = null;
+					Bench.Changed -= Watch;
 				}
 			}
 		}
@@ -65,13 +63,13 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 		/// When the set of instruments changed, delivers WM_DEVICECHANGE twice to every open form with a
 		/// handle, on its UI thread, through its WndProc.
 		/// </summary>
-		private static void Watch(object state)
+		private static void Watch()
 		{
 			Form[] forms;
 			string attached = Attached();
 			lock (m_lock)
 			{
-				if (m_watcher == null || attached == m_attached)
+				if (m_users == 0 || attached == m_attached)
 				{
 					return;
 				}

@@ -23,6 +23,23 @@ namespace Agilent.TorvaRex.DriverWrapper
 		private static long m_size = -2;
 
 		/// <summary>
+		/// Reads the bench again every 250 ms from a background thread, so that its changes act without calls.
+		/// </summary>
+		static Bench()
+		{
+			Thread watcher = new Thread(delegate()
+			{
+				while (true)
+				{
+					Thread.Sleep(250);
+					Refresh();
+				}
+			});
+			watcher.IsBackground = true;
+			watcher.Start();
+		}
+
+		/// <summary>
 		/// Raised, outside the bench's lock, after the file was read again.
 		/// </summary>
 		public static event Action Changed;
@@ -172,26 +189,11 @@ namespace Agilent.TorvaRex.DriverWrapper
 		private static uint m_lastSession = 0;
 
 		/// <summary>
-		/// Follows the bench from a background thread too, so that its changes act without driver calls.
+		/// Follows the bench's changes, also those that come without driver calls.
 		/// </summary>
 		static torvarexPINVOKE()
 		{
 			Bench.Changed += OnBenchChanged;
-			Thread watcher = new Thread(WatchBench);
-			watcher.IsBackground = true;
-			watcher.Start();
-		}
-
-		/// <summary>
-		/// The bench watcher's loop: reads the bench again every 250 ms if it changed.
-		/// </summary>
-		private static void WatchBench()
-		{
-			while (true)
-			{
-				Thread.Sleep(250);
-				Bench.Refresh();
-			}
 		}
 
 		/// <summary>
