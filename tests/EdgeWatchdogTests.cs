@@ -83,16 +83,19 @@ namespace Agilent.TorvaRex.Tests
 		[Test]
 		public void EventLogListsEachEdgeAndItsMenuCopiesSavesClearsAndOpens()
 		{
-			IInstrument instrument = Open("USB0::0x0957::0x0918::MY63000081::0::INSTR").Instrument;
+			string bench = "USB0::0x0957::0x0918::MY63000081::0::INSTR";
+			IInstrument instrument = Open(bench).Instrument;
 			EdgeDetectionEventLog log = Gui.Find<EdgeDetectionEventLog>(m_window);
 			ListView list = Gui.Get<ListView>(log, "m_edgeDetectionEventLogListView");
+			instrument.SetEdgeDetectionState("1", EdgeDetectionPolarity.Positive, 0x01);
 			instrument.SetEdgeDetectionState("2", EdgeDetectionPolarity.Positive, 0x04);
 			instrument.EdgeDetectionEnabled = true;
-			instrument.SetOutput("2", 0x04);
-			Gui.Until(() => list.Items.Count == 2, 3000);
+			InstrumentTests.Bench(bench + " 01 04");
+			Gui.Until(() => list.Items.Count == 3, 3000);
 			StringAssert.IsMatch(@"^\[.+\] Edge detection event$", list.Items[0].Text);
-			StringAssert.IsMatch(@"^\[.+\] Module 2 Channel 2$", list.Items[1].Text);
-			string[] lines = {list.Items[0].Text, list.Items[1].Text};
+			StringAssert.IsMatch(@"^\[.+\] Module 1 Channel 0$", list.Items[1].Text, "one event's modules are listed in order");
+			StringAssert.IsMatch(@"^\[.+\] Module 2 Channel 2$", list.Items[2].Text);
+			string[] lines = {list.Items[0].Text, list.Items[1].Text, list.Items[2].Text};
 
 			list.Items[1].Selected = true;
 			Gui.Call(list.ContextMenu, "OnPopup", EventArgs.Empty);
@@ -100,7 +103,7 @@ namespace Agilent.TorvaRex.Tests
 			Gui.Click(log, "m_copyEventLogMenuItem");
 			Assert.AreEqual(lines[1], Clipboard.GetText());
 			Gui.Click(log, "m_copyAllEventLogMenuItem");
-			Assert.AreEqual(lines[0] + "\n" + lines[1] + "\n", Clipboard.GetText());
+			Assert.AreEqual(lines[0] + "\n" + lines[1] + "\n" + lines[2] + "\n", Clipboard.GetText());
 
 			string file = Path.Combine(Path.GetTempPath(), "dio-log-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt");
 			Gui.FileDialog(() => Gui.Click(log, "m_saveAsEventLogMenuItem"), file);
@@ -109,8 +112,8 @@ namespace Agilent.TorvaRex.Tests
 			Assert.AreEqual(0, list.Items.Count);
 			Gui.FileDialog(() => Gui.Click(log, "m_openEventLogMenuItem"), file);
 			File.Delete(file);
-			Assert.AreEqual(2, list.Items.Count);
-			Assert.AreEqual(lines[1], list.Items[1].Text);
+			Assert.AreEqual(3, list.Items.Count);
+			Assert.AreEqual(lines[2], list.Items[2].Text);
 		}
 
 		[Test]
