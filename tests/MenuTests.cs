@@ -76,9 +76,13 @@ namespace Agilent.TorvaRex.Tests
 			MemoryStream stream = new MemoryStream();
 			new SoapFormatter().Serialize(stream, configuration);
 			string saved = System.Text.Encoding.UTF8.GetString(stream.ToArray());
-			string[] files = {saved.Replace(">U2651A<", ">U2652A<"), "not a configuration", saved.Replace("<item>90</item>", "<item>256</item>")};
+			MemoryStream other = new MemoryStream();
+			new SoapFormatter().Serialize(other, new NotAConfiguration());
+			string[] files = {saved.Replace(">U2651A<", ">U2652A<"), "not a configuration", saved.Replace("<item>90</item>", "<item>256</item>"),
+				System.Text.Encoding.UTF8.GetString(other.ToArray())};
 			string[] messages = {"This configuration file is for model U2652A.\nThe connected instrument is model U2651A.\n",
-				"The file is not a valid DIO configuration file.\n", "The file is not a valid DIO configuration file.\n"};
+				"The file is not a valid DIO configuration file.\n", "The file is not a valid DIO configuration file.\n",
+				"The file is not a valid DIO configuration file.\n"};
 			m_instrument.SetOutput("1", 0x00);
 			for (int i = 0; i < files.Length; i++)
 			{
@@ -87,6 +91,7 @@ namespace Agilent.TorvaRex.Tests
 				StringAssert.StartsWith(messages[i], Refusal(file));
 			}
 			Assert.AreEqual(0x00, m_instrument.QueryOutput("1"), "nothing is applied");
+			Assert.AreEqual(0, NotAConfiguration.Made, "a configuration file makes no object of another type");
 		}
 
 		[Test]
@@ -194,6 +199,28 @@ namespace Agilent.TorvaRex.Tests
 			{
 				Environment.SetEnvironmentVariable("PATH", path);
 				Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
+			}
+		}
+
+		/// <summary>
+		/// Another serializable type; counts the objects of it that a formatter makes from a file.
+		/// </summary>
+		[Serializable]
+		public class NotAConfiguration : System.Runtime.Serialization.ISerializable
+		{
+			public static int Made = 0;
+
+			public NotAConfiguration()
+			{
+			}
+
+			protected NotAConfiguration(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			{
+				Made++;
+			}
+
+			public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			{
 			}
 		}
 

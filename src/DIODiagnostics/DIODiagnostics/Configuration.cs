@@ -133,6 +133,21 @@ namespace Agilent.TorvaRex.Application
 		}
 
 		/// <summary>
+		/// Binds the types a configuration file names: Configuration only, any other is refused.
+		/// </summary>
+		public class Binder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				if (typeName != typeof(Configuration).FullName)
+				{
+					throw new System.Runtime.Serialization.SerializationException(typeName + " is not a configuration.");
+				}
+				return typeof(Configuration);
+			}
+		}
+
+		/// <summary>
 		/// Determines if each port value is present and an 8-bit value.
 		/// </summary>
 		private static bool ValidPorts(int [] ports, int count)

@@ -1587,6 +1587,7 @@ namespace Agilent.TorvaRex.Application
 				try
 				{
 					System.Runtime.Serialization.Formatters.Soap.SoapFormatter	soapFormatter = new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
+					soapFormatter.Binder = new Configuration.Binder();
 					Configuration	configuration = (Configuration)soapFormatter.Deserialize(fileStream);
 					
 					if(configuration.ModelNumber != m_instrument.ModelNumber)
@@ -1902,6 +1903,7 @@ namespace Agilent.TorvaRex.Application
 				using(FileStream fileStream = new FileStream(openFileDialog.FileName,FileMode.Open))
 				{
 					System.Runtime.Serialization.Formatters.Soap.SoapFormatter	soapFormatter = new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
+					soapFormatter.Binder = new Configuration.Binder();
 					Configuration	configuration = (Configuration)soapFormatter.Deserialize(fileStream);
 					configuration.Update(m_instrument);
 					if(null != ConfigurationLoaded) ConfigurationLoaded();
