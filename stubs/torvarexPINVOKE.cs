@@ -519,8 +519,8 @@ namespace Agilent.TorvaRex.DriverWrapper
 		public static int torvarex_ConfigureWatchdogState(uint Vi, string OutputChannelSelector, int State) { return ErrorNotSupported; }
 		public static int torvarex_ConfigureWatchdogTimeout(uint Vi, string RepCapIdentifier, double Timeout) { return ErrorNotSupported; }
 		public static int torvarex_ConfigureWatchdogEnabled(uint Vi, string RepCapIdentifier, ushort Enabled) { return ErrorNotSupported; }
-		public static int torvarex_GetInputChannelName(uint Vi, int Index, int NameBufferSize, string Name) { return ErrorNotSupported; }
-		public static int torvarex_GetOutputChannelName(uint Vi, int Index, int NameBufferSize, string Name) { return ErrorNotSupported; }
+		public static int torvarex_GetInputChannelName(uint Vi, int Index, int NameBufferSize, char[] Name) { return ErrorNotSupported; }
+		public static int torvarex_GetOutputChannelName(uint Vi, int Index, int NameBufferSize, char[] Name) { return ErrorNotSupported; }
 		public static int torvarex_WriteInstrumentData(uint Vi, string Write) { return ErrorNotSupported; }
 		public static int torvarex_ReadInstrumentData(uint Vi, int ReadArraySize, char[] Read, out int ReadActualSize) { ReadActualSize = 0; return ErrorNotSupported; }
 

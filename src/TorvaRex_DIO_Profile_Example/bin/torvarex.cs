@@ -262,12 +262,12 @@ public class torvarex {
     return ret;
   }
 
-  public static int torvarex_GetInputChannelName(uint Vi, int Index, int NameBufferSize, string Name) {
+  public static int torvarex_GetInputChannelName(uint Vi, int Index, int NameBufferSize, char[] Name) {
     int ret = torvarexPINVOKE.torvarex_GetInputChannelName(Vi, Index, NameBufferSize, Name);
     return ret;
   }
 
-  public static int torvarex_GetOutputChannelName(uint Vi, int Index, int NameBufferSize, string Name) {
+  public static int torvarex_GetOutputChannelName(uint Vi, int Index, int NameBufferSize, char[] Name) {
     int ret = torvarexPINVOKE.torvarex_GetOutputChannelName(Vi, Index, NameBufferSize, Name);
     return ret;
   }
