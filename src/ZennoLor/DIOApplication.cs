@@ -95,7 +95,7 @@ namespace Agilent.TorvaRex.Application
 			{
 				throw new Exception(m_resourceManager.GetString("Instrument.Connect.Text.1"));
 			}
-			if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_ASYNC_EVENTS_ENABLED, (UInt16)0x01) != torvarex.TORVAREX_SUCCESS)
+			if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_ASYNC_EVENTS_ENABLED, (UInt16)torvarex.VI_TRUE) != torvarex.TORVAREX_SUCCESS)
 			{
 				throw new Exception(m_resourceManager.GetString("Instrument.Connect.Text.1"));
 			}
@@ -261,7 +261,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			set
 			{
-				UInt16 edgeState = value == true ? (UInt16)0x01 : (UInt16)0x00;
+				UInt16 edgeState = value == true ? (UInt16)torvarex.VI_TRUE : (UInt16)torvarex.VI_FALSE;
 				if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_EDGE_DETECTION_ENABLED, edgeState) != torvarex.TORVAREX_SUCCESS)
 				{
 					throw new Exception(m_resourceManager.GetString("Instrument.EdgeDetectionEnabled.Text.2"));
@@ -369,7 +369,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			set
 			{
-				UInt16 watchdogState = value == true ? (UInt16)0x01 : (UInt16)0x00;
+				UInt16 watchdogState = value == true ? (UInt16)torvarex.VI_TRUE : (UInt16)torvarex.VI_FALSE;
 				if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_WATCHDOG_ENABLED, watchdogState) != torvarex.TORVAREX_SUCCESS)
 				{
 					throw new Exception(m_resourceManager.GetString("Instrument.WatchdogEnabled.Text.2"));
@@ -395,13 +395,13 @@ namespace Agilent.TorvaRex.Application
 		{
 			get
 			{
-				int results;
+				int statusByte;
 
-				if (torvarex.torvarex_GetRegister(m_session, torvarex.TORVAREX_VAL_STATUS_REGISTER_STATUS_BYTE, torvarex.TORVAREX_VAL_STATUS_SUB_REGISTER_CONDITION, out results) != torvarex.TORVAREX_SUCCESS)
+				if (torvarex.torvarex_GetRegister(m_session, torvarex.TORVAREX_VAL_STATUS_REGISTER_STATUS_BYTE, torvarex.TORVAREX_VAL_STATUS_SUB_REGISTER_CONDITION, out statusByte) != torvarex.TORVAREX_SUCCESS)
 				{
 					return false;
 				}
-				return ((results & 0x02) != 0);
+				return ((statusByte & 0x02) != 0);
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			set
 			{
-				UInt16 state = value == true ? (UInt16)0x01 : (UInt16)0x00;
+				UInt16 state = value == true ? (UInt16)torvarex.VI_TRUE : (UInt16)torvarex.VI_FALSE;
 				if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_DIGITAL_FILTER_ENABLED, state) != torvarex.TORVAREX_SUCCESS)
 				{
 					throw new Exception(m_resourceManager.GetString("Instrument.DigitalFilterEnabled.Text.2"));
@@ -458,24 +458,20 @@ namespace Agilent.TorvaRex.Application
 		/// <summary>
 		/// Is raised upon hardware edge detection
 		/// </summary>
-		/// <param name="Timeout">time to wait (defined in msec) before returning control to user</param>
-		/// <param name="InputStates">binary representation of hardware edge detected input channels</param>
+		/// <param name="timeout">time to wait (defined in msec) before returning control to user</param>
+		/// <param name="inputStates">binary representation of hardware edge detected input channels</param>
 		/// <returns>Returns true if event raised before the timeout expired, otherwise false</returns>
-		public bool WaitForEdgeDetectionEvent(int Timeout, out int[] InputStates)
+		public bool WaitForEdgeDetectionEvent(int timeout, out int[] inputStates)
 		{
-			InputStates = m_inputStates;
+			inputStates = m_inputStates;
 			if (m_isConnected == false)
 				return false;
 			if (m_inputChannels == 0)
 				return false;
 			
-			UInt32 session = m_session;
-			Int32 timeout = Timeout;
-			Int32 cnt = m_inputChannels;
-			Int32[] inputStates = m_inputStates;
 			Int32 triggered = 0;
 			
-			if (torvarex.torvarex_WaitForEdgeDetectionEvent(session, timeout, cnt, inputStates, out triggered) != torvarex.TORVAREX_SUCCESS)
+			if (torvarex.torvarex_WaitForEdgeDetectionEvent(m_session, timeout, m_inputChannels, m_inputStates, out triggered) != torvarex.TORVAREX_SUCCESS)
 			{
 				return false;
 			}
@@ -595,8 +591,6 @@ namespace Agilent.TorvaRex.Application
 	
 		private void Initialize()
 		{
-			string message;
-			
 			Connect();
 			
 			const int CharArraySize = 256;
@@ -608,7 +602,6 @@ namespace Agilent.TorvaRex.Application
 			}
 			m_modelNumber = new string(characters);
 			m_modelNumber = m_modelNumber.TrimEnd(new char[] {'\0'});
-			message = "Model number: " + m_modelNumber;
 			
 			if (torvarex.torvarex_GetAttributeViString(m_session, null, (UInt32)torvarex.TORVAREX_ATTR_SERIAL_NUMBER, CharArraySize, characters) < torvarex.TORVAREX_SUCCESS)
 			{
@@ -616,29 +609,25 @@ namespace Agilent.TorvaRex.Application
 			}
 			m_serialNumber = new string(characters);
 			m_serialNumber = m_serialNumber.TrimEnd(new char[] {'\0'});
-			message = "Serial number: " + m_serialNumber;
 
 			if (torvarex.torvarex_GetAttributeViInt32(m_session, null, (UInt32)torvarex.TORVAREX_ATTR_INPUT_CHANNEL_COUNT, out m_inputChannels) != torvarex.TORVAREX_SUCCESS)
 			{
 				m_inputChannels = 0;
 			}
-			message = "Number of input channels: " + m_inputChannels;
 			
 			if (torvarex.torvarex_GetAttributeViInt32(m_session, null, (UInt32)torvarex.TORVAREX_ATTR_OUTPUT_CHANNEL_COUNT, out m_outputChannels) != torvarex.TORVAREX_SUCCESS)
 			{
 				m_outputChannels = 0;
 			}
-			message = "Number of output channels: " + m_outputChannels;
 		
 			if (m_inputChannels > 0)
 			{
 				m_inputStates = new Int32[m_inputChannels];
 			}
 			
-			System.Text.RegularExpressions.Regex reUSB = new System.Text.RegularExpressions.Regex("USB(?<usb_no>[0-9]+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-			System.Text.RegularExpressions.Match mUSB = reUSB.Match(m_resourceName);
-			m_isRemote = mUSB.Success && (mUSB.Groups["usb_no"].Value != "0");
-			message = "Is Remote: " + m_isRemote;
+			System.Text.RegularExpressions.Regex usbRegex = new System.Text.RegularExpressions.Regex("USB(?<usb_no>[0-9]+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			System.Text.RegularExpressions.Match usbMatch = usbRegex.Match(m_resourceName);
+			m_isRemote = usbMatch.Success && (usbMatch.Groups["usb_no"].Value != "0");
 
 			Disconnect();
 		}

@@ -8,17 +8,17 @@ namespace Agilent.TorvaRex.Application
     {
         public class EventArgs : System.EventArgs 
         {
-            private System.Exception m_e = null;
-            public EventArgs(System.Exception e) 
+            private System.Exception m_exception = null;
+            public EventArgs(System.Exception exception) 
             {
-                m_e = e;
+                m_exception = exception;
             }
             
-            public System.Exception e
+            public System.Exception Exception
             {
                 get
                 {
-                    return m_e;
+                    return m_exception;
                 }
             }
         }
@@ -484,9 +484,9 @@ namespace Agilent.TorvaRex.Application
         }
 
         public bool WaitForEdgeDetectionEvent(
-            int Timeout, out int[] InputStates)
+            int timeout, out int[] inputStates)
         {
-            return m_instrument.WaitForEdgeDetectionEvent(Timeout, out InputStates);
+            return m_instrument.WaitForEdgeDetectionEvent(timeout, out inputStates);
         }
 
         public void AbortWaitForEdgeDetectionEvent()

@@ -61,8 +61,8 @@ namespace Agilent.TorvaRex.Application
             if (InstrumentDiscovery.InstrumentDiscovery.ProcessMessage(ref m))
             {
                 int numInstruments = InstrumentDiscovery.InstrumentDiscovery.GetNoOfInstruments(null);
-                bool connectm = (numInstruments > m_noOfInstruments);
-                if (connectm)
+                bool instrumentAdded = (numInstruments > m_noOfInstruments);
+                if (instrumentAdded)
                 {
                     if (m_ignoreMessage == true)
                     {

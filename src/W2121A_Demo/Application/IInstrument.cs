@@ -74,15 +74,15 @@ namespace Agilent.TorvaRex.Application
 		/// <summary>
 		/// Sets the edge detection state.
 		/// </summary>
-		/// <param name="repCapIdentifer">The output channel.</param>
+		/// <param name="repCapIdentifer">The input channel.</param>
 		/// <param name="polarity">The polarity to set.</param>
 		/// <param name="state">The edge detection state.</param>
 		void SetEdgeDetectionState(string repCapIdentifer, EdgeDetectionPolarity polarity, int state);
 		/// <summary>
 		/// Gets the edge detection state.
 		/// </summary>
-		/// <param name="repCapIdentifer">The output channel.</param>
-		/// <param name="polarity">The polarity to set.</param>
+		/// <param name="repCapIdentifer">The input channel.</param>
+		/// <param name="polarity">The polarity to read.</param>
 		/// <returns>The edge detection state.</returns>
 		int GetEdgeDetectionState(string repCapIdentifer, EdgeDetectionPolarity polarity);
 		/// <summary>
@@ -117,13 +117,13 @@ namespace Agilent.TorvaRex.Application
 		/// Sets the watchdog timeout.
 		/// </summary>
 		/// <param name="repCapIdentifer">The output channel.</param>
-		/// <param name="timeout">The watchdog timeout in microseconds.</param>
+		/// <param name="timeout">The watchdog timeout in seconds.</param>
 		void SetWatchdogTimeout(string repCapIdentifer, double timeout);
 		/// <summary>
 		/// Gets the watchdog timeout.
 		/// </summary>
 		/// <param name="repCapIdentifer">The output channel.</param>
-		/// <returns>The watchdog timeout in microseconds.</returns>
+		/// <returns>The watchdog timeout in seconds.</returns>
 		double GetWatchdogTimeout(string repCapIdentifer);
 		/// <summary>
 		/// Sets the watchdog enabled property.
@@ -155,10 +155,10 @@ namespace Agilent.TorvaRex.Application
 		/// <summary>
 		/// Waits for an edge detection event.
 		/// </summary>
-		/// <param name="Timeout">The time in milliseconds to wait before giving up.</param>
-		/// <param name="InputStates">Array initalized with the input states.</param>
+		/// <param name="timeout">The time in milliseconds to wait before giving up.</param>
+		/// <param name="inputStates">Array initalized with the input states.</param>
 		/// <returns>True if an event was captured. False on a timeout.</returns>
-		bool WaitForEdgeDetectionEvent(int Timeout, out int [] InputStates);
+		bool WaitForEdgeDetectionEvent(int timeout, out int [] inputStates);
 		/// <summary>
 		/// Aborts the wait for an edge detection event.
 		/// </summary>

@@ -6,7 +6,7 @@ namespace Agilent.TorvaRex.Win32
 {
 	public struct SECURITY_ATTRIBUTES 
 	{
-		public int nlength; 
+		public int nLength; 
 		public IntPtr lpSecurityDescriptor;
 		public byte bInheritHandle;
 	}
@@ -104,7 +104,7 @@ namespace Agilent.TorvaRex.Win32
 		public Event(bool manualReset, bool initialState, string name)
 		{
 			SECURITY_ATTRIBUTES secAttributes = new SECURITY_ATTRIBUTES(); 
-			secAttributes.nlength = Marshal.SizeOf(secAttributes); 
+			secAttributes.nLength = Marshal.SizeOf(secAttributes); 
 			secAttributes.bInheritHandle = 1; 
 			m_eventHandle = API.CreateEvent(ref secAttributes, manualReset, initialState, name);
 			if (m_eventHandle.ToInt32() == 0)
