@@ -1,4 +1,4 @@
-/* Stand-in for the kernel32/user32 calls of src/W2121A_Demo/Win32/Win32.cs under Mono on Linux
+/* Stand-in for the kernel32/user32 calls of src/Win32/Win32.cs under Mono on Linux
  * (mapped by DIODiagnostics.exe.config): events on pthread mutexes and condition variables,
  * GetFocus/GetParent answered by Mono's Windows Forms (System.Windows.Forms.XplatUI) through
  * the Mono embedding API, FlashWindowEx without a taskbar to flash. */
