@@ -123,7 +123,7 @@ namespace Agilent.TorvaRex.Application
 
             public void Initialize()
             {
-                DIODiagnostics = new ArrayList();
+                DIODiagnosticsWindows = new ArrayList();
                 TheInstrumentManager = new InstrumentManager();
                 TheInstrumentManager.InstrumentErrorDetected += new InstrumentManager.EventHandler(OnInstrumentErrorDetected);
                 m_onInstrumentDisconnected = new EventHandler(OnInstrumentDisconnected);
@@ -139,9 +139,9 @@ namespace Agilent.TorvaRex.Application
                     m_activateThread.Abort();
                     m_activateThread.Join();
                 }
-                if (DIODiagnostics != null)
+                if (DIODiagnosticsWindows != null)
                 {
-                    DIODiagnostics.Clear();
+                    DIODiagnosticsWindows.Clear();
                 }
             }
 
@@ -207,7 +207,7 @@ namespace Agilent.TorvaRex.Application
             public void OpenDIODiagnostics(IInstrument instrument)
             {
                 DIODiagnostics alreadyOpenDIODiagnostics = null;
-                foreach (DIODiagnostics dioDiagnostics in DIODiagnostics)
+                foreach (DIODiagnostics dioDiagnostics in DIODiagnosticsWindows)
                 {
                     if (dioDiagnostics.Instrument != null && dioDiagnostics.Instrument.ResourceName == instrument.ResourceName)
                     {
@@ -223,7 +223,7 @@ namespace Agilent.TorvaRex.Application
                 {
                     ConnectInstrumentEvent(instrument);
                     DIODiagnostics dioDiagnostics = new DIODiagnostics(instrument);
-                    DIODiagnostics.Add(dioDiagnostics);
+                    DIODiagnosticsWindows.Add(dioDiagnostics);
                     dioDiagnostics.Closed += new EventHandler(OnDIODiagnosticsClosed);
                     dioDiagnostics.Show();
                 }
@@ -248,48 +248,45 @@ namespace Agilent.TorvaRex.Application
                     if (rc < 0)
                     {
                         ResourceManager rm = new ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
-                        string text = "";
                         System.Version version = new System.Version(0, 0, 0, 0);
-                        text = rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + version.ToString();
+                        string text = rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + version.ToString();
                         text = rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.2") + "\n\n" + text;
                         MessageBox.Show(SelectInstrumentWithoutContext, text, rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.1"),
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
                     bool okay = true;
-                    ResourceManager rm2 = new ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
-			        string text2 = "";
-			        System.Version version2 = new System.Version(new String(buf));
-			        text2 = rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + version2.ToString();
+                    ResourceManager resourceManager = new ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
+			        System.Version driverVersion = new System.Version(new String(buf));
+			        string message = resourceManager.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + driverVersion.ToString();
         			
-			        if (MinDriverVersion != null && version2 < MinDriverVersion)
+			        if (MinDriverVersion != null && driverVersion < MinDriverVersion)
 			        {
-				        text2 += "\n";
-				        text2 = text2 + rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.4") + " " + MinDriverVersion.ToString();
+				        message += "\n";
+				        message = message + resourceManager.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.4") + " " + MinDriverVersion.ToString();
 				        okay = false;
 			        }
-			        if (MaxDriverVersion != null && version2 > MaxDriverVersion)
+			        if (MaxDriverVersion != null && driverVersion > MaxDriverVersion)
 			        {
-				        text2 += "\n";
-				        text2 = text2 + rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.5") + " " + MaxDriverVersion.ToString();
+				        message += "\n";
+				        message = message + resourceManager.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.5") + " " + MaxDriverVersion.ToString();
 				        okay = false;
 			        }
 			        if (!okay)
 			        {
-				        text2 = rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.2") + "\n\n" + text2;
-				        MessageBox.Show(SelectInstrumentWithoutContext, text2, rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.1"),
+				        message = resourceManager.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.2") + "\n\n" + message;
+				        MessageBox.Show(SelectInstrumentWithoutContext, message, resourceManager.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.1"),
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			        }
 			        return okay;
                 }
                 catch
                 {
-					ResourceManager rm2 = new ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
-					string text2 = "";
-					System.Version version2 = new System.Version(0, 0, 0, 0);
-					text2 = rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + version2.ToString();
-					text2 = rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.2") + "\n\n" + text2;
-					MessageBox.Show(SelectInstrumentWithoutContext, text2, rm2.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.1"),
+					ResourceManager rm = new ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
+					System.Version version = new System.Version(0, 0, 0, 0);
+					string text = rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.3") + " " + version.ToString();
+					text = rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.2") + "\n\n" + text;
+					MessageBox.Show(SelectInstrumentWithoutContext, text, rm.GetString("SelectInstrument.WithoutContext.CheckDriver.Text.1"),
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return false;
                 }
@@ -309,15 +306,14 @@ namespace Agilent.TorvaRex.Application
 
 			private void ActivateSelf()
 			{
-                Form form = SelectInstrumentWithContext != null ? SelectInstrumentWithContext : SelectInstrumentWithoutContext;
+                SelectInstrument form = SelectInstrumentWithContext != null ? SelectInstrumentWithContext : SelectInstrumentWithoutContext;
                 if (form.Visible == false)
                 {
 					form.Visible = true;
 					form.BringToFront();
-                    (form as SelectInstrument).UpdateInstrumentList();
+                    form.UpdateInstrumentList();
 				}
-                Win32.FLASHWINFO flashWinInfo;
-                flashWinInfo = new Win32.FLASHWINFO();
+                Win32.FLASHWINFO flashWinInfo = new Win32.FLASHWINFO();
 			    flashWinInfo.cbSize = (UInt32)Marshal.SizeOf(flashWinInfo);
 			    flashWinInfo.hwnd = form.Handle;
 			    flashWinInfo.dwFlags = Win32.FLASHWINFOflags.FLASHW_ALL | Win32.FLASHWINFOflags.FLASHW_TIMERNOFG;
@@ -328,7 +324,7 @@ namespace Agilent.TorvaRex.Application
 
 			private void OnDIODiagnosticsClosed(object sender, EventArgs e)
 			{
-				DIODiagnostics.Remove(sender);
+				DIODiagnosticsWindows.Remove(sender);
 				if (!SelectInstrumentWithoutContext.Visible)
 				{
                     if (CanClose())
@@ -361,7 +357,7 @@ namespace Agilent.TorvaRex.Application
 
             private bool CanClose()
 			{
-				return (DIODiagnostics.Count == 0);
+				return (DIODiagnosticsWindows.Count == 0);
 			}
         }
         private class WithContext : IImplementation
@@ -421,7 +417,7 @@ namespace Agilent.TorvaRex.Application
             public void OpenDIODiagnostics(IInstrument instrument)
             {
                 m_instrument = instrument;
-                foreach (DIODiagnostics dioDiagnostics in DIODiagnostics)
+                foreach (DIODiagnostics dioDiagnostics in DIODiagnosticsWindows)
                 {
                     if (dioDiagnostics.Instrument != null && dioDiagnostics.Instrument.ResourceName == instrument.ResourceName)
                     {
@@ -805,7 +801,7 @@ namespace Agilent.TorvaRex.Application
 		#endregion
         private static InstrumentManager TheInstrumentManager = null;
 		private static EnumerateInstrumentProgress TheEnumerateInstrumentProgress = null;
-		private static ArrayList DIODiagnostics = null;
+		private static ArrayList DIODiagnosticsWindows = null;
         private IImplementation m_implementation = null;
 
 		[STAThread]
@@ -902,7 +898,7 @@ namespace Agilent.TorvaRex.Application
 				item.Tag = instrument;
 				item.SubItems.Add(instrument.SerialNumber);
 				bool dioDiagnosticsIsAlreadyOpen = false;
-				foreach (DIODiagnostics dioDiagnostics in DIODiagnostics)
+				foreach (DIODiagnostics dioDiagnostics in DIODiagnosticsWindows)
 				{
 					if (dioDiagnostics.Instrument != null && dioDiagnostics.Instrument.ResourceName == instrument.ResourceName)
 					{

@@ -95,7 +95,7 @@ namespace Agilent.TorvaRex.Application
 		private class Input : IIOConfiguration
 		{
 			#region Constants
-			private const int m_edgeDetectionToolBarButtonImageIndex	= 2;
+			private const int EdgeDetectionToolBarButtonImageIndex	= 2;
 			#endregion
 
 			#region Fields
@@ -126,7 +126,7 @@ namespace Agilent.TorvaRex.Application
 
 				m_self.m_mainTabControl.TabPages.Add(tabPage);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.1")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.1")); 
 			}
 			public void BuildEdgeDetectionPage()
 			{
@@ -146,7 +146,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.ConfigurationLoaded	+= new MethodInvoker(edgeDetection.OnConfigurationLoaded);
 				m_self.ConfigurationSaving += new MethodInvoker(edgeDetection.OnConfigurationSaving);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.3")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.3")); 
 				UpdateEdgeDetectionStatusBarPanel();
 			}
 			public void BuildMiscellaneousPage()
@@ -161,7 +161,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.ConfigurationLoaded	+= new MethodInvoker(miscellaneous.OnConfigurationLoaded);
 				m_self.ConfigurationSaving += new MethodInvoker(miscellaneous.OnConfigurationSaving);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.6")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.6")); 
 			}
 			public void BuildEdgeDetectionEventLogPage()
 			{
@@ -173,7 +173,7 @@ namespace Agilent.TorvaRex.Application
 
 				m_self.m_edgeDetectionEventLogTabControl.TabPages.Add(tabPage);
 				m_self.m_helpProvider.SetHelpNavigator(m_self.m_edgeDetectionEventLogTabControl, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(m_self.m_edgeDetectionEventLogTabControl, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.7")); 
+				m_self.m_helpProvider.SetHelpKeyword(m_self.m_edgeDetectionEventLogTabControl, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.7")); 
 			}
 			public void BuildTabPages()
 			{
@@ -260,7 +260,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			private void UpdateEdgeDetectionToolBarImageIndex()
 			{
-				m_self.m_edgeDetectionToolBarButton.ImageIndex = m_self.m_edgeDetectionToolBarButton.Pushed ? 3 : m_edgeDetectionToolBarButtonImageIndex;
+				m_self.m_edgeDetectionToolBarButton.ImageIndex = m_self.m_edgeDetectionToolBarButton.Pushed ? 3 : EdgeDetectionToolBarButtonImageIndex;
 			}
 			#endregion
 		}
@@ -270,7 +270,7 @@ namespace Agilent.TorvaRex.Application
 		private class Output : IIOConfiguration
 		{
 			#region Constants
-			private const int m_watchdogToolBarButtonImageIndex	= 5;
+			private const int WatchdogToolBarButtonImageIndex	= 5;
 			#endregion
 
 			#region Fields
@@ -302,9 +302,9 @@ namespace Agilent.TorvaRex.Application
 
 						if (remoteConnectionProbeInterval != "")
 						{
-							int temp = Int32.Parse(remoteConnectionProbeInterval);
-							if (temp > 0)
-								m_remoteConnectionProbe.Interval = temp; 
+							int interval = Int32.Parse(remoteConnectionProbeInterval);
+							if (interval > 0)
+								m_remoteConnectionProbe.Interval = interval; 
 						}
 
 						m_remoteConnectionProbe.Start();
@@ -317,7 +317,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.m_instrument.WatchdogEnabled = false;
 
 				// Register for IVI Event Log.
-				Ivi.EventServer.Interop.IviEventEntry[] arMatchedEvents = null;
+				Ivi.EventServer.Interop.IviEventEntry[] matchedEvents = null;
 				IviEventCallback iviEventCallback = new IviEventCallback( self, new MethodInvoker(WatchdogTimeouted) ) ;
 				m_self.m_iviEventServerDLL.ConnectSink( iviEventCallback 
 										, null
@@ -325,7 +325,7 @@ namespace Agilent.TorvaRex.Application
 										, m_self.Instrument.ResourceName
 										,""
 										,""
-										, ref arMatchedEvents
+										, ref matchedEvents
 										, ref m_sinkCookie);
 			}
 			#endregion
@@ -343,7 +343,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.ConfigurationLoaded	+= new MethodInvoker(outputs.OnConfigurationLoaded);
 				m_self.ConfigurationSaving	+= new MethodInvoker(outputs.OnConfigurationSaving);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.2")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.2")); 
 				m_watchdogTimeouted += new MethodInvoker(outputs.OnWatchdogTimeouted);
 			}
 			public void BuildWatchdogPage()
@@ -362,7 +362,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.ConfigurationLoaded	+= new MethodInvoker(watchdog.OnConfigurationLoaded);
 				m_self.ConfigurationSaving	+= new MethodInvoker(watchdog.OnConfigurationSaving);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.4")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.4")); 
 				m_watchdogTimeouted += new MethodInvoker(watchdog.OnWatchdogTimeouted);
 				UpdateWatchdogStatusBarPanel();
 			}
@@ -378,7 +378,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.ConfigurationLoaded	+= new MethodInvoker(powerup.OnConfigurationLoaded);
 				m_self.ConfigurationSaving	+= new MethodInvoker(powerup.OnConfigurationSaving);
 				m_self.m_helpProvider.SetHelpNavigator(tabPage, System.Windows.Forms.HelpNavigator.Topic);
-				m_self.m_helpProvider.SetHelpKeyword(tabPage, (string)m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.5")); 
+				m_self.m_helpProvider.SetHelpKeyword(tabPage, m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.BuildTabPages.Text.5")); 
 			}
 			public void BuildMiscellaneousPage()
 			{
@@ -511,7 +511,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			private void UpdateWatchdogToolbarImageIndex()
 			{
-				m_self.m_watchdogToolBarButton.ImageIndex = m_self.m_watchdogToolBarButton.Pushed ? 6 : m_watchdogToolBarButtonImageIndex;
+				m_self.m_watchdogToolBarButton.ImageIndex = m_self.m_watchdogToolBarButton.Pushed ? 6 : WatchdogToolBarButtonImageIndex;
 			}
 			private void m_watchdogTimer_Tick(object sender, EventArgs e)
 			{
@@ -536,10 +536,10 @@ namespace Agilent.TorvaRex.Application
 				private DIODiagnostics m_self		= null;
 				private MethodInvoker m_callback	= null;
 
-				public IviEventCallback( DIODiagnostics dioDiagnostics, MethodInvoker MethodInvoker)
+				public IviEventCallback( DIODiagnostics dioDiagnostics, MethodInvoker callback)
 				{
 					m_self = dioDiagnostics;
-					m_callback				= MethodInvoker;
+					m_callback				= callback;
 				}
 
 				public void EventCallback( Ivi.EventServer.Interop.IviEventEntry EventEntry )
@@ -1005,7 +1005,7 @@ namespace Agilent.TorvaRex.Application
 			this.m_toolBarMenuItem.ShowShortcut = ((bool)(resources.GetObject("m_toolBarMenuItem.ShowShortcut")));
 			this.m_toolBarMenuItem.Text = resources.GetString("m_toolBarMenuItem.Text");
 			this.m_toolBarMenuItem.Visible = ((bool)(resources.GetObject("m_toolBarMenuItem.Visible")));
-			this.m_toolBarMenuItem.Click += new System.EventHandler(this.m_toolbarMenuItem_Click);
+			this.m_toolBarMenuItem.Click += new System.EventHandler(this.m_toolBarMenuItem_Click);
 			// 
 			// m_separatorMenuItem2
 			// 
@@ -1150,7 +1150,7 @@ namespace Agilent.TorvaRex.Application
 			this.m_mainToolBar.TextAlign = ((System.Windows.Forms.ToolBarTextAlign)(resources.GetObject("m_mainToolBar.TextAlign")));
 			this.m_mainToolBar.Visible = ((bool)(resources.GetObject("m_mainToolBar.Visible")));
 			this.m_mainToolBar.Wrappable = ((bool)(resources.GetObject("m_mainToolBar.Wrappable")));
-			this.m_mainToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.m_toolBar_ButtonClick);
+			this.m_mainToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.m_mainToolBar_ButtonClick);
 			// 
 			// m_connectInstrumentToolBarButton
 			// 
@@ -1628,7 +1628,6 @@ namespace Agilent.TorvaRex.Application
 				SelectInstrument.Context context = null;
 
 				if(null==m_instrument) context = new SelectInstrument.Context(this);
-				else                   context = null;
 
 				m_selectInstrument = new SelectInstrument(context);
 				m_selectInstrument.Closed += new System.EventHandler(this.m_selectInstrument_Closed);
@@ -1695,8 +1694,7 @@ namespace Agilent.TorvaRex.Application
 
 		private EditState GetTextBoxEditState(TextBoxBase textbox)
 		{
-			bool		modified = true;
-			bool		dirty = (!textbox.ReadOnly && (textbox.Enabled == modified));
+			bool		editable = (!textbox.ReadOnly && textbox.Enabled);
 			bool		canCopy = (textbox.SelectionLength > 0);
 			EditState	editState = EditState.None;
 
@@ -1704,7 +1702,7 @@ namespace Agilent.TorvaRex.Application
 			{
 				editState |= EditState.CopyEnabled;
 			}
-			if (dirty)
+			if (editable)
 			{
 				if (canCopy)
 				{
@@ -1720,12 +1718,11 @@ namespace Agilent.TorvaRex.Application
 
 		private EditState GetComboBoxEditState(IntPtr hEdit,ComboBox combobox)
 		{
-			bool		dirty		= combobox.Enabled;
+			bool		editable	= combobox.Enabled;
 			bool		canCopy		= (combobox.SelectionLength > 0);
-			int			textLength	= combobox.Text.Length;
 			EditState	editState	= EditState.None;
 
-			if (dirty)
+			if (editable)
 			{
 				if (canCopy)
 				{
@@ -1757,7 +1754,7 @@ namespace Agilent.TorvaRex.Application
 			}
 			m_connectonState.UpdateSelf();
 		}
-		private void m_toolbarMenuItem_Click(object sender, System.EventArgs e)
+		private void m_toolBarMenuItem_Click(object sender, System.EventArgs e)
 		{
 		    if(m_mainToolBar.Visible)
 			{
@@ -1787,7 +1784,7 @@ namespace Agilent.TorvaRex.Application
 		{
    			DisconnectInstrument();
 		}
-		private void m_toolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		private void m_mainToolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
 			MethodInvoker methodInvoker = (MethodInvoker)e.Button.Tag;
 			methodInvoker();
@@ -1807,9 +1804,9 @@ namespace Agilent.TorvaRex.Application
 				editState = GetComboBoxEditState(hEdit,(ComboBox)control);
 			}
 
-			m_cutMenuItem.Enabled = !((editState & EditState.CutEnabled) == 0);
-			m_copyMenuItem.Enabled = !((editState & EditState.CopyEnabled) == 0);
-			m_pasteMenuItem.Enabled = !((editState & EditState.PasteEnabled) == 0);
+			m_cutMenuItem.Enabled = (editState & EditState.CutEnabled) != 0;
+			m_copyMenuItem.Enabled = (editState & EditState.CopyEnabled) != 0;
+			m_pasteMenuItem.Enabled = (editState & EditState.PasteEnabled) != 0;
 		}
 
 		private void m_cutMenuItem_Click(object sender, System.EventArgs e)
@@ -1863,19 +1860,18 @@ namespace Agilent.TorvaRex.Application
 
 		private void m_saveConfigurationMenuItem_Click(object sender, System.EventArgs e)
 		{
-			string			filter		= m_resourceManager.GetString("DIODiagnostics.m_openConfigurationMenuItem_Click.Text.1");
-							filter		= filter + "_" + m_instrument.ModelNumber;
+			string			defaultFileName	= m_resourceManager.GetString("DIODiagnostics.m_openConfigurationMenuItem_Click.Text.1");
+							defaultFileName	= defaultFileName + "_" + m_instrument.ModelNumber;
             SaveFileDialog	saveFileDialog	= new SaveFileDialog();
 			saveFileDialog.OverwritePrompt = true;
-			saveFileDialog.FileName = filter;
+			saveFileDialog.FileName = defaultFileName;
 			saveFileDialog.Filter = m_resourceManager.GetString("DIODiagnostics.m_saveConfigurationMenuItem_Click.Text.2");
 
             DialogResult dialogResult		= saveFileDialog.ShowDialog(this);
 		
 			if(DialogResult.OK == dialogResult)
 			{
-				string		fileName		= saveFileDialog.FileName;
-				using(FileStream fileStream = new FileStream(fileName, FileMode.Create))
+				using(FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create))
 				{
 					if(null != ConfigurationSaving) ConfigurationSaving();
 					System.Runtime.Serialization.Formatters.Soap.SoapFormatter	soapFormatter = new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
@@ -1888,11 +1884,11 @@ namespace Agilent.TorvaRex.Application
 
 		private void m_openConfigurationMenuItem_Click(object sender, System.EventArgs e)
 		{
-			string			filter		= m_resourceManager.GetString("DIODiagnostics.m_openConfigurationMenuItem_Click.Text.1");
-							filter		= filter + "_" + m_instrument.ModelNumber;
+			string			defaultFileName	= m_resourceManager.GetString("DIODiagnostics.m_openConfigurationMenuItem_Click.Text.1");
+							defaultFileName	= defaultFileName + "_" + m_instrument.ModelNumber;
 			OpenFileDialog	openFileDialog = new OpenFileDialog();
 			openFileDialog.Multiselect = false;
-			openFileDialog.FileName = filter;
+			openFileDialog.FileName = defaultFileName;
 			openFileDialog.Filter = m_resourceManager.GetString("DIODiagnostics.m_openConfigurationMenuItem_Click.Text.2");
 			openFileDialog.FileOk += new System.ComponentModel.CancelEventHandler(this.OnOpenFileDialogFileOk);
 						
