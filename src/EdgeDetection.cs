@@ -440,9 +440,9 @@ namespace Agilent.TorvaRex.Application
 		{
 			m_currEdgeDetectionState.Update();
 
-			for (int outputChannel = 0; outputChannel < m_instrument.InputChannels; outputChannel++)
+			for (int channel = 0; channel < m_instrument.InputChannels; channel++)
 			{
-				m_outputDisplay[outputChannel] = m_currEdgeDetectionState[outputChannel];
+				m_outputDisplay[channel] = m_currEdgeDetectionState[channel];
 			}
 
 			m_prevEdgeDetectionState.Assign(m_currEdgeDetectionState);
@@ -450,16 +450,16 @@ namespace Agilent.TorvaRex.Application
 
 		private void UpdateOutputDisplay()
 		{
-			for (int outputChannel = 0; outputChannel < m_instrument.InputChannels; outputChannel++)
+			for (int channel = 0; channel < m_instrument.InputChannels; channel++)
 			{
-				m_outputDisplay[outputChannel] = m_currEdgeDetectionState[outputChannel];
+				m_outputDisplay[channel] = m_currEdgeDetectionState[channel];
 			}
 		}
 
 		private void m_outputDisplay_StateChanged(object sender, EventArgs e)
 		{
-			for (int outputChannel = 0; outputChannel < m_instrument.InputChannels; outputChannel++)
-				m_currEdgeDetectionState[outputChannel] = m_outputDisplay[outputChannel];
+			for (int channel = 0; channel < m_instrument.InputChannels; channel++)
+				m_currEdgeDetectionState[channel] = m_outputDisplay[channel];
 
 			UpdateSelf();
 		}

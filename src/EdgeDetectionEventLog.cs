@@ -26,11 +26,11 @@ namespace Agilent.TorvaRex.Application
 
         private IInstrument m_instrument = null;
         private Thread m_edgeDetectionEventListenerThread = null;
-        private string m_addLogText1 = "";
-        private string m_addLogText2 = "";
-        private string m_addLogText3 = "";
-        private string m_addLogText4 = "";
-        private string m_addLogText5 = "";
+        private string m_eventHeaderText = "";
+        private string m_moduleText = "";
+        private string m_channelText = "";
+        private string m_positiveEdgeText = "";
+        private string m_negativeEdgeText = "";
         private Color m_logColor = Color.Empty;
         private ResourceManager m_resourceManager = null;
 
@@ -43,11 +43,11 @@ namespace Agilent.TorvaRex.Application
 
             m_instrument = instrument;
             m_resourceManager = new System.Resources.ResourceManager("Agilent.TorvaRex.Application.StringTable", GetType().Assembly);
-            m_addLogText1 = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.1");
-            m_addLogText2 = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.2");
-            m_addLogText3 = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.3");
-            m_addLogText4 = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.4");
-            m_addLogText5 = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.5");
+            m_eventHeaderText = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.1");
+            m_moduleText = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.2");
+            m_channelText = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.3");
+            m_positiveEdgeText = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.4");
+            m_negativeEdgeText = m_resourceManager.GetString("EdgeDetectionEventLog.AddLog.Text.5");
 
             EdgeDetectionEventListener.AddLogDelegate addLogDelegate = new EdgeDetectionEventListener.AddLogDelegate(AddLog);
             EdgeDetectionEventListener edgeDetectionEventListener = new EdgeDetectionEventListener(m_instrument, this, addLogDelegate);
@@ -253,7 +253,7 @@ namespace Agilent.TorvaRex.Application
 
         private void AddLog(int[] inputStates)
         {
-            int arrayIndex = 0;
+            int module = 0;
             string outputText = "";
             bool newEvent = false;
             int index = 0;
@@ -275,7 +275,7 @@ namespace Agilent.TorvaRex.Application
                                 m_logColor = Color.Empty;
                             }
 
-                            ListViewItem newItem = AddLog(m_addLogText1, 0);
+                            ListViewItem newItem = AddLog(m_eventHeaderText, 0);
                             Font font = new Font(newItem.Font, FontStyle.Bold);
                             newItem.Font = font;
 
@@ -283,14 +283,14 @@ namespace Agilent.TorvaRex.Application
                         }
 
                         // add the HWT Module label
-                        outputText = m_addLogText2 + " " + (arrayIndex + 1).ToString() + " ";
+                        outputText = m_moduleText + " " + (module + 1).ToString() + " ";
                         // add the channel triggered
-                        outputText += m_addLogText3 + " " + channel.ToString();
+                        outputText += m_channelText + " " + channel.ToString();
                         AddLog(outputText, 1 + index);
                         index++;
                     }
                 }
-                arrayIndex++;                
+                module++;                
             }
 
             if (m_edgeDetectionEventLogListView.Items.Count > 0)
@@ -331,15 +331,15 @@ namespace Agilent.TorvaRex.Application
                 m_logColor = Color.Empty;
                 m_edgeDetectionEventLogListView.Items.Clear();
                 string line = "";
-                int fontStrLocation = -1;
+                int headerPosition = -1;
                 int index = 0;
                 using (StreamReader reader = new StreamReader(openDialog.FileName))
                 {
                     for (line = reader.ReadLine(); line != null; line = reader.ReadLine())
                     {
-                        fontStrLocation = line.IndexOf(m_addLogText1);
+                        headerPosition = line.IndexOf(m_eventHeaderText);
                         ListViewItem lvItem = m_edgeDetectionEventLogListView.Items.Insert(index, line);
-                        if (fontStrLocation != -1)
+                        if (headerPosition != -1)
                         {
                             if (m_logColor == Color.Empty)
                             {
@@ -384,13 +384,11 @@ namespace Agilent.TorvaRex.Application
                 try
                 {
                     int[] inputStates = null;
-                    int timeOut = 0;
-                    timeOut = -1;
-                    while (m_instrument.WaitForEdgeDetectionEvent(timeOut, out inputStates))
+                    while (m_instrument.WaitForEdgeDetectionEvent(Timeout.Infinite, out inputStates))
                     {
-                        object[] obj = { inputStates };
+                        object[] args = { inputStates };
                         // wait for event finished, pass the input status byte array to the AddLog delegate
-                        Utility.Invoke(m_self, m_addLogDelegate, obj);
+                        Utility.Invoke(m_self, m_addLogDelegate, args);
                     }
                 }
                 catch (Exception)

@@ -55,7 +55,7 @@ namespace Agilent.TorvaRex.Application
                     int value = System.Int32.Parse(valueStr);
                     if(value > 0)
                     {
-                        this.m_timer.Interval = System.Int32.Parse(valueStr);
+                        this.m_timer.Interval = value;
                     }
                 }
 

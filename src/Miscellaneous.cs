@@ -153,7 +153,7 @@ namespace Agilent.TorvaRex.Application
 			this.m_digitalFilterIntervalTextBox.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_digitalFilterIntervalTextBox.TextAlign")));
 			this.m_digitalFilterIntervalTextBox.Visible = ((bool)(resources.GetObject("m_digitalFilterIntervalTextBox.Visible")));
 			this.m_digitalFilterIntervalTextBox.WordWrap = ((bool)(resources.GetObject("m_digitalFilterIntervalTextBox.WordWrap")));
-			this.m_digitalFilterIntervalTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.m_filterIntervalTextBox_Validating);
+			this.m_digitalFilterIntervalTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.m_digitalFilterIntervalTextBox_Validating);
 			// 
 			// m_digitalFilterIntervalLabel
 			// 
@@ -336,10 +336,10 @@ namespace Agilent.TorvaRex.Application
 		/// </summary>
 		/// <param name="sender">Event Sender.</param>
 		/// <param name="e">Event arguement.</param>
-		private void m_filterIntervalTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+		private void m_digitalFilterIntervalTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			ValidatingInterval();
-		} // End m_filterIntervalTextBox_Validating().
+		} // End m_digitalFilterIntervalTextBox_Validating().
 
 
 		#endregion

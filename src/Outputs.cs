@@ -228,10 +228,10 @@ namespace Agilent.TorvaRex.Application
         }
         #endregion
 
-        #region Public implementation for AgilentDiodeDiagnostics
+        #region Public implementation for DIODiagnostics
 
         /// <summary>
-        /// Makes a complete state capture of the instrument, gets called AFTER SCPI Script has been loaded.
+        /// Makes a complete state capture of the instrument, gets called AFTER a configuration has been loaded.
         /// </summary>
         public void OnConfigurationLoaded()
         {
@@ -246,7 +246,7 @@ namespace Agilent.TorvaRex.Application
 
         /// <summary>
         /// Resolves pending UI changes (apply or revert),
-        /// called BEFORE SCPI Script has been saved
+        /// called BEFORE the configuration has been saved
         /// </summary>
         public void OnConfigurationSaving()
         {
@@ -385,9 +385,8 @@ namespace Agilent.TorvaRex.Application
             for(int i=0; i < m_instrument.OutputChannels; i++)
             {
                 //get all outputs
-                String searchChanStr;
-                searchChanStr = (i+1).ToString();
-                m_outputs[i] = m_instrument.QueryOutput(searchChanStr);
+                String channel = (i+1).ToString();
+                m_outputs[i] = m_instrument.QueryOutput(channel);
             }
         }
 
@@ -399,9 +398,8 @@ namespace Agilent.TorvaRex.Application
             for(int i=0; i < m_instrument.OutputChannels; i++)
             {
                 //set all outputs
-                String searchChanStr;
-                searchChanStr = (i+1).ToString();
-                m_instrument.SetOutput(searchChanStr,m_outputs[i]);
+                String channel = (i+1).ToString();
+                m_instrument.SetOutput(channel,m_outputs[i]);
             }
         }
 

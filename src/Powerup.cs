@@ -365,8 +365,8 @@ namespace Agilent.TorvaRex.Application
 			//update powerup state
 			for(int i=0; i<m_instrument.OutputChannels; i++)
 			{
-				string temp1 = (i + 1).ToString();
-				m_powerup[i] = m_instrument.GetPowerupState(temp1);
+				string channel = (i + 1).ToString();
+				m_powerup[i] = m_instrument.GetPowerupState(channel);
 			}
 		}
 
@@ -377,8 +377,8 @@ namespace Agilent.TorvaRex.Application
 		{
 			for(int i=0; i<m_instrument.OutputChannels; i++)
 			{
-				string temp1 = (i+1).ToString();
-				m_instrument.SetPowerupState(temp1, m_powerup[i]);
+				string channel = (i+1).ToString();
+				m_instrument.SetPowerupState(channel, m_powerup[i]);
 			}
 		}
 

@@ -583,8 +583,8 @@ namespace Agilent.TorvaRex.Application
         {
             try
             {
-                double difference = Double.Parse(m_timeoutTextBox.Text);
-                double curTimeout = Math.Round(difference);
+                double value = Double.Parse(m_timeoutTextBox.Text);
+                double curTimeout = Math.Round(value);
                 if ((curTimeout < MinWatchdogTimeoutValue) || (curTimeout > MaxWatchdogTimeoutValue))
                 {
                     CheckAndSyncTimeout();
