@@ -30,7 +30,7 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 				if (m_users++ == 0)
 				{
 					m_attached = Attached();
-					Bench.Changed += Watch;
+					Bench.Changed += OnBenchChanged;
 				}
 			}
 		}
@@ -44,7 +44,7 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 			{
 				if (m_users > 0 && --m_users == 0)
 				{
-					Bench.Changed -= Watch;
+					Bench.Changed -= OnBenchChanged;
 				}
 			}
 		}
@@ -63,7 +63,7 @@ namespace Agilent.TorvaRex.InstrumentDiscovery
 		/// When the set of instruments changed, delivers WM_DEVICECHANGE twice to every open form with a
 		/// handle, on its UI thread, through its WndProc.
 		/// </summary>
-		private static void Watch()
+		private static void OnBenchChanged()
 		{
 			Form[] forms;
 			string attached = Attached();

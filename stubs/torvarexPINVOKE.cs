@@ -148,7 +148,7 @@ namespace Agilent.TorvaRex.DriverWrapper
 		private class Device
 		{
 			public string Resource, Model, Serial;
-			public int Inputs, Outputs, Status, Srq, Life, Arm;
+			public int Inputs, Outputs, Status, Srq, Life, ArmCount;
 			public int[] Out, Powerup, WatchdogState, Positive, Negative, Latched, Levels;
 			public bool Present, EdgeDetection, Watchdog, Filter, AsyncEvents;
 			public double WatchdogTimeout = 10.0, FilterInterval = 1.0;
@@ -767,8 +767,8 @@ namespace Agilent.TorvaRex.DriverWrapper
 		private static void Arm(Device device)
 		{
 			Disarm(device);
-			int arm = device.Arm;
-			device.WatchdogTimer = new Timer(delegate { Expire(device, arm); }, null, (long)(device.WatchdogTimeout * 1000), -1);
+			int arm = device.ArmCount;
+			device.WatchdogTimer = new Timer(delegate { Expire(device, arm); }, null, (long)(device.WatchdogTimeout * 1000), Timeout.Infinite);
 		}
 
 		/// <summary>
@@ -776,7 +776,7 @@ namespace Agilent.TorvaRex.DriverWrapper
 		/// </summary>
 		private static void Disarm(Device device)
 		{
-			device.Arm++;
+			device.ArmCount++;
 			if (device.WatchdogTimer != null)
 			{
 				device.WatchdogTimer.Dispose();
@@ -793,7 +793,7 @@ namespace Agilent.TorvaRex.DriverWrapper
 			int eventCode = 0;
 			lock (m_lock)
 			{
-				if (arm != device.Arm || !device.Watchdog || !device.Present)
+				if (arm != device.ArmCount || !device.Watchdog || !device.Present)
 				{
 					return;
 				}

@@ -139,13 +139,13 @@ namespace Agilent.TorvaRex.Tests
 		/// </summary>
 		public static void FileDialog(Action action, string fileName)
 		{
-			Answer(action, dialog => FileName(dialog, fileName).PerformClick());
+			Answer(action, dialog => EnterFileName(dialog, fileName).PerformClick());
 		}
 
 		/// <summary>
 		/// Types the file name into a file dialog and returns its Save or Open button.
 		/// </summary>
-		public static Button FileName(Form dialog, string fileName)
+		public static Button EnterFileName(Form dialog, string fileName)
 		{
 			foreach (Control control in All(dialog))
 			{

@@ -14,7 +14,7 @@ namespace Agilent.TorvaRex.Tests
 	[TestFixture]
 	public class MenuTests
 	{
-		private static int s_bench = 0;
+		private static int s_benchNumber = 0;
 		private string m_serial = null;
 		private string m_folder = null;
 		private InstrumentManager m_manager = null;
@@ -27,7 +27,7 @@ namespace Agilent.TorvaRex.Tests
 		{
 			m_folder = Path.Combine(Path.GetTempPath(), "dio-menus-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(m_folder);
-			m_serial = "MY6400" + (++s_bench).ToString("D2");
+			m_serial = "MY6400" + (++s_benchNumber).ToString("D2");
 			InstrumentTests.Bench("USB0::0x0957::0x0918::" + m_serial + "1::0::INSTR", "USB0::0x0957::0x0A18::" + m_serial + "2::0::INSTR");
 			m_manager = new InstrumentManager();
 			m_manager.EnumerateInstrument(m_manager.GetInstrumentResourceNames());
@@ -246,7 +246,7 @@ namespace Agilent.TorvaRex.Tests
 			string text = null;
 			Gui.Answer(() => Gui.Click(m_window, "m_openConfigurationMenuItem"), delegate(Form dialog)
 			{
-				text = Gui.MessageOf(() => Gui.FileName(dialog, file).PerformClick());
+				text = Gui.MessageOf(() => Gui.EnterFileName(dialog, file).PerformClick());
 				Gui.ButtonOf(dialog, "Cancel").PerformClick();
 			});
 			return text;

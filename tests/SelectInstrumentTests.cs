@@ -163,7 +163,7 @@ namespace Agilent.TorvaRex.Tests
 		/// <summary>
 		/// The serial number of the instrument of each DIO Diagnostics window ("-" for none).
 		/// </summary>
-		private static string Windows()
+		private static string WindowSerials()
 		{
 			string serials = "";
 			foreach (DIODiagnostics window in Forms<DIODiagnostics>())
@@ -199,13 +199,13 @@ namespace Agilent.TorvaRex.Tests
 			Gui.Until(() => Ready());
 			Assert.AreEqual("U2651A MY61000022 Available, U2653A MY61000021 Available, U2651A MY61000023 Available", Rows());
 			Gui.Click(m_select, "m_cancelButton");
-			Assert.AreEqual("-", Windows());
+			Assert.AreEqual("-", WindowSerials());
 			Assert.IsFalse(m_select.Visible);
 			Select("MY61000021");
 			Gui.Click(m_select, "m_connectButton");
 			Select("MY61000023");
 			Gui.Call(list, "OnDoubleClick", EventArgs.Empty);
-			Assert.AreEqual("- MY61000021 MY61000023", Windows());
+			Assert.AreEqual("- MY61000021 MY61000023", WindowSerials());
 			Assert.IsFalse(m_select.Visible);
 		}
 
