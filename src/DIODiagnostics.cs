@@ -397,7 +397,7 @@ namespace Agilent.TorvaRex.Application
 				m_self.m_watchdogToolBarButton.Pushed = m_self.m_instrument.WatchdogEnabled;
 				m_self.m_watchdogToolBarButton.Enabled = true;
 				m_self.m_watchdogToolBarButton.Visible = true;
-				UpdateWatchdogToolbarImageIndex();
+				UpdateWatchdogToolBarImageIndex();
 			}
 			#endregion
 
@@ -442,7 +442,7 @@ namespace Agilent.TorvaRex.Application
 			private void OnWatchdogEnabled(object sender, EventArgs eventArgs)
 			{
 				m_self.m_watchdogToolBarButton.Pushed = m_self.m_instrument.WatchdogEnabled;
-				UpdateWatchdogToolbarImageIndex();
+				UpdateWatchdogToolBarImageIndex();
 				UpdateWatchdogStatusBarPanel();
 			}
 			private void OnWatchdogReset(object sender, EventArgs eventArgs)
@@ -461,7 +461,7 @@ namespace Agilent.TorvaRex.Application
 			private void ToogleWatchdogEnabled()
 			{
 				m_toggleWatchdogEnabled();
-				UpdateWatchdogToolbarImageIndex();
+				UpdateWatchdogToolBarImageIndex();
 				UpdateWatchdogStatusBarPanel();
 			}
 			private void UpdateWatchdogStatusBarPanel()
@@ -509,7 +509,7 @@ namespace Agilent.TorvaRex.Application
 					if(m_watchdogTimeouted != null) m_watchdogTimeouted();
 				}
 			}
-			private void UpdateWatchdogToolbarImageIndex()
+			private void UpdateWatchdogToolBarImageIndex()
 			{
 				m_self.m_watchdogToolBarButton.ImageIndex = m_self.m_watchdogToolBarButton.Pushed ? 6 : WatchdogToolBarButtonImageIndex;
 			}
