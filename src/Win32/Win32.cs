@@ -113,7 +113,7 @@ namespace Agilent.TorvaRex.Win32
 			}
 		}
 		
-		public static Int32 INFINITE = unchecked((Int32)0x80000000);
+		public static Int32 INFINITE = unchecked((Int32)0xFFFFFFFF);
 		public bool Set()
 		{
 			return API.SetEvent(m_eventHandle);
