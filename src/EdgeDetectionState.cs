@@ -66,6 +66,7 @@ namespace Agilent.TorvaRex.Application
         public EdgeDetectionState Clone()
         {
             EdgeDetectionState edgeDetectionState = new EdgeDetectionState(m_instrument, m_polarity);
+            edgeDetectionState.Assign(this);
             return edgeDetectionState;
         }
     }

@@ -93,10 +93,12 @@ namespace Agilent.TorvaRex.Application
 			Int32 srqReasonCode = torvarex.TORVAREX_VAL_SRQ_REASON_STB_EDGE_DETECTION | torvarex.TORVAREX_VAL_SRQ_REASON_STB_WATCHDOG_TIMEOUT;
 			if (torvarex.torvarex_ConfigureServiceRequest(m_session, srqReasonCode) != torvarex.TORVAREX_SUCCESS)
 			{
+				torvarex.torvarex_close(m_session);
 				throw new Exception(m_resourceManager.GetString("Instrument.Connect.Text.1"));
 			}
 			if (torvarex.torvarex_SetAttributeViBoolean(m_session, "", (UInt32)torvarex.TORVAREX_ATTR_ASYNC_EVENTS_ENABLED, (UInt16)torvarex.VI_TRUE) != torvarex.TORVAREX_SUCCESS)
 			{
+				torvarex.torvarex_close(m_session);
 				throw new Exception(m_resourceManager.GetString("Instrument.Connect.Text.1"));
 			}
 			m_isConnected = true;
@@ -399,7 +401,7 @@ namespace Agilent.TorvaRex.Application
 
 				if (torvarex.torvarex_GetRegister(m_session, torvarex.TORVAREX_VAL_STATUS_REGISTER_STATUS_BYTE, torvarex.TORVAREX_VAL_STATUS_SUB_REGISTER_CONDITION, out statusByte) != torvarex.TORVAREX_SUCCESS)
 				{
-					return false;
+					throw new Exception(m_resourceManager.GetString("Instrument.IsWatchdogTimeout.Text.1"));
 				}
 				return ((statusByte & 0x02) != 0);
 			}
@@ -475,6 +477,7 @@ namespace Agilent.TorvaRex.Application
 			{
 				return false;
 			}
+			inputStates = (int[])m_inputStates.Clone();
 			return true;
 		}
 
@@ -598,6 +601,7 @@ namespace Agilent.TorvaRex.Application
 		
 			if (torvarex.torvarex_GetAttributeViString(m_session, null, (UInt32)torvarex.TORVAREX_ATTR_INSTRUMENT_MODEL, CharArraySize, characters) < torvarex.TORVAREX_SUCCESS)
 			{
+				Disconnect();
 				throw new Exception(m_resourceManager.GetString("Instrument.Initialize.Text.1"));
 			}
 			m_modelNumber = new string(characters);
@@ -605,6 +609,7 @@ namespace Agilent.TorvaRex.Application
 			
 			if (torvarex.torvarex_GetAttributeViString(m_session, null, (UInt32)torvarex.TORVAREX_ATTR_SERIAL_NUMBER, CharArraySize, characters) < torvarex.TORVAREX_SUCCESS)
 			{
+				Disconnect();
 				throw new Exception(m_resourceManager.GetString("Instrument.Initialize.Text.2"));
 			}
 			m_serialNumber = new string(characters);

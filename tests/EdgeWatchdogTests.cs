@@ -114,6 +114,16 @@ namespace Agilent.TorvaRex.Tests
 			File.Delete(file);
 			Assert.AreEqual(3, list.Items.Count);
 			Assert.AreEqual(lines[2], list.Items[2].Text);
+
+			InstrumentTests.Bench(bench + " 00 00");
+			Gui.Pump(700);
+			Gui.Click(log, "m_clearEventLogMenuItem");
+			InstrumentTests.Bench(bench + " 01 00");
+			System.Threading.Thread.Sleep(700);
+			InstrumentTests.Bench(bench + " 01 04");
+			Gui.Until(() => list.Items.Count == 4, 3000);
+			StringAssert.EndsWith("Module 2 Channel 2", list.Items[1].Text);
+			StringAssert.EndsWith("Module 1 Channel 0", list.Items[3].Text, "an event not yet shown keeps its own channels");
 		}
 
 		[Test]
@@ -149,6 +159,12 @@ namespace Agilent.TorvaRex.Tests
 			Assert.IsFalse(instrument.WatchdogEnabled);
 			Assert.AreEqual("Watchdog: disabled", status.Text);
 			Assert.IsTrue(Gui.Get<Button>(tab, "m_enableButton").Visible);
+
+			Instrument session = new Instrument(instrument.ResourceName);
+			session.Connect();
+			InstrumentTests.Bench();
+			Assert.Throws<Instrument.Exception>(() => { bool timeout = session.IsWatchdogTimeout; }, "an unplugged instrument's status is an error");
+			session.Dispose();
 		}
 
 		[Test]
@@ -172,6 +188,9 @@ namespace Agilent.TorvaRex.Tests
 			Assert.AreEqual(0x02, instrument.GetEdgeDetectionState("1", EdgeDetectionPolarity.Negative), "Yes applied the pending negative mask");
 			Assert.AreEqual(0x01, instrument.GetEdgeDetectionState("1", EdgeDetectionPolarity.Positive));
 			Assert.AreEqual(0x01, display[0], "the positive mask is shown");
+			EdgeDetectionState state = new EdgeDetectionState(instrument, EdgeDetectionPolarity.Negative);
+			state[0] = 0x10;
+			Assert.AreEqual(0x10, state.Clone()[0], "a clone holds the changes not yet written");
 		}
 
 		[Test]
