@@ -41,7 +41,10 @@ TESTS = $(wildcard tests/*.cs)
 $(BIN)/Tests.dll: $(TESTS) all
 	$(MCS) -target:library -out:$@ $(REFS) -r:$(BIN)/Stubs.dll -r:$(PROGRAM) -r:$(NUNIT) $(TESTS)
 
-test: $(BIN)/Tests.dll
+$(BIN)/Tests.dll.config: tests/Tests.dll.config
+	cp $< $@
+
+test: $(BIN)/Tests.dll $(BIN)/Tests.dll.config
 	cd $(BIN) && xvfb-run -a nunit-console -nologo -noshadow Tests.dll; status=$$?; \
 	grep -o 'total="[0-9]*" errors="[0-9]*" failures="[0-9]*"' TestResult.xml | \
 	awk -F'"' '{ print $$2 - $$4 - $$6 " passed, " $$4 + $$6 " failed" }'; exit $$status

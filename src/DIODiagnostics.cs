@@ -311,7 +311,7 @@ namespace Agilent.TorvaRex.Application
 					}
 					catch ( System.ArgumentNullException ) { m_remoteConnectionProbe.Start(); }	// no "RemoteConnectionProbeInterval" key
 					catch ( System.OverflowException ) { m_remoteConnectionProbe.Start(); }	// .Interval value overflow
-					catch ( System.FormatException ) { }  // could not convert service string to int
+					catch ( System.FormatException ) { m_remoteConnectionProbe.Start(); }  // could not convert service string to int
 				}
 
 				m_self.m_instrument.WatchdogEnabled = false;
@@ -478,6 +478,8 @@ namespace Agilent.TorvaRex.Application
 					watchdogPanelText = (watchdogPanelText + m_watchdogTimeout.ToString() + " " +
 											m_self.m_resourceManager.GetString("DIODiagnostics.IIOConfiguration.UpdateWatchdogStatusBarPanel.Text.5")  + ")");
 					
+					if(m_watchdogTimer != null)
+						m_watchdogTimer.Stop();
 					m_watchdogTimer = new Timer();
 					m_watchdogTimer.Interval = 1000;
 					m_watchdogTimer.Tick += new EventHandler(this.m_watchdogTimer_Tick);
@@ -648,7 +650,7 @@ namespace Agilent.TorvaRex.Application
 				m_self = self;
 
 				if (m_self.m_instrument != null)
-					m_self.m_instrument.Disconnecting -= null;
+					m_self.m_instrument.Disconnecting -= new EventHandler(m_self.OnInstrumentDisconnecting);
 
 				if (m_self.m_ioConfiguration != null)
 				{
@@ -1928,6 +1930,7 @@ namespace Agilent.TorvaRex.Application
 			p.StartInfo.Arguments = m_resourceManager.GetString("DIODiagnostics.m_checkFirmwareUpdateMenuItem_Click.Text.1");
       
 			p.Start();
+			p.Dispose();
 		}
 
 		private void m_selectInstrument_Closed(object sender, System.EventArgs e)

@@ -74,6 +74,7 @@ namespace Agilent.TorvaRex.Application
             }
             catch(FormatException)
             {
+                this.m_timer.Start();
             }
 		}
 

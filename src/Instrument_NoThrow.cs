@@ -566,7 +566,7 @@ namespace Agilent.TorvaRex.Application
         {
             if (Connected != null)
             {
-                Connected(sender, e);
+                Connected(this, e);
             }
         }
 
@@ -574,7 +574,7 @@ namespace Agilent.TorvaRex.Application
         {
             if (Disconnecting != null)
             {
-                Disconnecting(sender, e);
+                Disconnecting(this, e);
             }
         }
 
@@ -582,7 +582,7 @@ namespace Agilent.TorvaRex.Application
         {
             if (Disconnected != null)
             {
-                Disconnected(sender, e);
+                Disconnected(this, e);
             }
         }
     }

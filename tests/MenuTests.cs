@@ -65,6 +65,14 @@ namespace Agilent.TorvaRex.Tests
 			Assert.AreEqual("42", Gui.Get<TextBox>(Gui.Find<Watchdog>(m_window), "m_timeoutTextBox").Text);
 			Assert.AreEqual("7", Gui.Get<TextBox>(Gui.Find<Miscellaneous>(m_window), "m_digitalFilterIntervalTextBox").Text);
 			Assert.AreEqual(0x5A, m_instrument.QueryOutput("1"));
+
+			file = Path.Combine(m_folder, "running.dio");
+			Gui.Press(m_window, "m_watchdogToolBarButton");
+			Timer countdown = Gui.Get<Timer>(Gui.Get<object>(Gui.Get<object>(m_window, "m_ioConfiguration"), "m_output"), "m_watchdogTimer");
+			Gui.FileDialog(() => Gui.Click(m_window, "m_saveConfigurationMenuItem"), file);
+			Gui.FileDialog(() => Gui.Click(m_window, "m_openConfigurationMenuItem"), file);
+			Assert.IsTrue(m_instrument.WatchdogEnabled);
+			Assert.IsFalse(countdown.Enabled, "the status bar counts down with one timer");
 		}
 
 		[Test]
@@ -102,6 +110,7 @@ namespace Agilent.TorvaRex.Tests
 			Gui.Press(m_window, "m_disconnectInstrumentToolBarButton");
 			Assert.IsNull(m_window.Instrument);
 			Assert.IsFalse(m_instrument.IsConnected);
+			Assert.IsNull(Gui.Get<EventHandler>(m_instrument, "Disconnecting"), "the window's handler is removed");
 			Label connectedTo = Gui.Get<Label>(m_window, "m_connectedToLabel");
 			Assert.AreEqual("Disconnected", connectedTo.Text);
 			Gui.Click(m_window, "m_connectInstrumentMenuItem");
@@ -113,6 +122,9 @@ namespace Agilent.TorvaRex.Tests
 			Assert.AreEqual("[" + m_serial + "2] - DIO Diagnostics", m_window.Text);
 			Assert.AreEqual("Connected to USB0::0x0957::0x0A18::" + m_serial + "2::0::INSTR", connectedTo.Text);
 			Assert.IsTrue(m_window.Instrument.IsConnected);
+			IInstrument picked = m_window.Instrument;
+			Gui.Press(m_window, "m_disconnectInstrumentToolBarButton");
+			Assert.IsNull(Gui.Get<EventHandler>(picked, "Disconnected"), "Select Instrument's handler is removed");
 		}
 
 		[Test]

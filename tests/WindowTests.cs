@@ -66,6 +66,7 @@ namespace Agilent.TorvaRex.Tests
 				}
 				Assert.AreEqual(tabs[i], names);
 			}
+			Assert.IsTrue(Gui.Get<Timer>(Gui.Get<object>(windows[2], "m_ioConfiguration"), "m_remoteConnectionProbe").Enabled, "the remote instrument is probed");
 		}
 
 		[Test]
