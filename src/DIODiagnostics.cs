@@ -604,7 +604,7 @@ namespace Agilent.TorvaRex.Application
 				m_self = self;
 				m_self.m_ioConfiguration = IOConfigurationFactory.Build(self);
 				m_self.m_ioConfiguration.BuildTabPages();
-				m_self.m_instrument.Disconnecting += new EventHandler(m_self.OnInstrumentDisconnecting);
+				m_self.m_instrument.Disconnecting += m_self.m_onInstrumentDisconnecting;
 			}
 			#endregion
 
@@ -650,7 +650,7 @@ namespace Agilent.TorvaRex.Application
 				m_self = self;
 
 				if (m_self.m_instrument != null)
-					m_self.m_instrument.Disconnecting -= new EventHandler(m_self.OnInstrumentDisconnecting);
+					m_self.m_instrument.Disconnecting -= m_self.m_onInstrumentDisconnecting;
 
 				if (m_self.m_ioConfiguration != null)
 				{
