@@ -18,7 +18,16 @@ namespace Agilent.TorvaRex.Tests
 		{
 			string file = Path.Combine(Path.GetTempPath(), "dio-bench-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt");
 			Environment.SetEnvironmentVariable("TORVAREX_INSTRUMENTS", file);
-			File.WriteAllLines(file, lines);
+			// Written beside it and renamed over it, so that the bench is never read half written.
+			File.WriteAllLines(file + ".new", lines);
+			if (File.Exists(file))
+			{
+				File.Replace(file + ".new", file, null);
+			}
+			else
+			{
+				File.Move(file + ".new", file);
+			}
 		}
 
 		/// <summary>
